@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using System.Net;
-using OpenPOP.MIMEParser;
 using System.Net.Mail;
 using System.Collections;
 

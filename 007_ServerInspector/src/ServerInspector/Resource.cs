@@ -169,6 +169,7 @@ namespace ServerInspector
             Recipients = new ArrayList();
             Actions = new ArrayList();            
             this.Status = String.Empty;
+            this.ExtraText = String.Empty;
         }
 
         /// <summary>

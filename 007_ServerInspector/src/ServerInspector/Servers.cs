@@ -752,6 +752,7 @@ namespace ServerInspector
                                 if (tmpR.ObjectType == Resource.ResourceType.rtIMAP)
                                 {
                                     ResourceIMAP res = (ResourceIMAP)tmpR.ResourceDetails[0];
+                                    resourceIni.Write(tmpR.Id.ToString(), "Port", res.Port);
                                     resourceIni.Write(tmpR.Id.ToString(), "Hostname", res.Hostname);
                                     resourceIni.Write(tmpR.Id.ToString(), "TimeOut", res.IMAPTimeOut);
                                     resourceIni.Write(tmpR.Id.ToString(), "IMAPMailbox", res.ImapMailbox);

@@ -312,6 +312,56 @@ namespace ServerInspector
         }
 
         /// <summary>
+        /// Copies a folder with its sub folders into another one, overwriting files there.
+        /// </summary>
+        public static void CopyAll(DirectoryInfo source, DirectoryInfo target)
+        {
+            Directory.CreateDirectory(target.FullName);
+            foreach (FileInfo file in source.GetFiles())
+            {
+                file.CopyTo(Path.Combine(target.FullName, file.Name), true);
+            }
+            foreach (DirectoryInfo dir in source.GetDirectories())
+            {
+                CopyAll(dir, target.CreateSubdirectory(dir.Name));
+            }
+        }
+
+        /// <summary>
+        /// The names of the processes running on a host, each ending in ".exe"; this machine's
+        /// are listed directly, another one's through WMI (Win32_Process).
+        /// </summary>
+        public static ArrayList GetProcessList(string host, string username, string password, string domain)
+        {
+            ArrayList names = new ArrayList();
+            if (IsLocalHost(host))
+            {
+                foreach (Process process in Process.GetProcesses())
+                {
+                    names.Add(process.ProcessName + ".exe");
+                }
+                return names;
+            }
+            ConnectionOptions options = new ConnectionOptions();
+            if (username != string.Empty)
+            {
+                options.Username = username;
+                options.Password = password;
+                options.Authority = "ntlmdomain:" + domain;
+            }
+            ManagementScope scope = new ManagementScope("\\\\" + host + "\\root\\CIMV2", options);
+            scope.Connect();
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, new ObjectQuery("SELECT Name FROM Win32_Process")))
+            {
+                foreach (ManagementObject process in searcher.Get())
+                {
+                    names.Add(process["Name"].ToString());
+                }
+            }
+            return names;
+        }
+
+        /// <summary>
         /// Starts a program; with checkRunning it is not started again while a process of that
         /// name runs. True when it runs.
         /// </summary>

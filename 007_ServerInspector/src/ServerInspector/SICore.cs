@@ -328,6 +328,29 @@ namespace ServerInspector
         }
 
         /// <summary>
+        /// A process's name with ".exe"; under Mono a program runs as "mono", so the program
+        /// file on its command line names it.
+        /// </summary>
+        private static string GetProcessFileName(Process process)
+        {
+            try
+            {
+                if (process.ProcessName.StartsWith("mono"))
+                {
+                    foreach (string argument in File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'))
+                    {
+                        if (argument.ToLower().EndsWith(".exe"))
+                            return Path.GetFileName(argument.Replace('\\', '/'));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return process.ProcessName + ".exe";
+        }
+
+        /// <summary>
         /// The names of the processes running on a host, each ending in ".exe"; this machine's
         /// are listed directly, another one's through WMI (Win32_Process).
         /// </summary>
@@ -338,7 +361,7 @@ namespace ServerInspector
             {
                 foreach (Process process in Process.GetProcesses())
                 {
-                    names.Add(process.ProcessName + ".exe");
+                    names.Add(GetProcessFileName(process));
                 }
                 return names;
             }
@@ -369,8 +392,14 @@ namespace ServerInspector
         {
             try
             {
-                if (checkRunning && Process.GetProcessesByName(Path.GetFileNameWithoutExtension(fileName)).Length > 0)
-                    return true;
+                if (checkRunning)
+                {
+                    foreach (string name in GetProcessList("127.0.0.1", string.Empty, string.Empty, string.Empty))
+                    {
+                        if (name.ToLower() == Path.GetFileName(fileName.Replace('\\', '/')).ToLower())
+                            return true;
+                    }
+                }
                 ProcessStartInfo info = new ProcessStartInfo(fileName, parameters);
                 info.UseShellExecute = false;
                 Process.Start(info);

@@ -4,9 +4,6 @@ namespace org.jsmpp.bean
 {
     using System.Runtime.CompilerServices;
     using IKVM.Attributes;
-    using IKVM.Runtime;
-    using ikvm.@internal;
-    using global::java.lang;
     using global::java.util;
 
     /// <summary> data_sm_resp PDU, Short Message Data Response.</summary>

@@ -4,7 +4,6 @@ namespace org.testng.annotations
 {
     using global::System;
     using IKVM.Attributes;
-    using IKVM.Runtime;
     using global::java.lang;
     using global::ikvm.@internal;
 

@@ -611,7 +611,7 @@ namespace ServerInspector
                     MySqlCommand myCommand = new MySqlCommand();
 
                     // MySQL's NOW() fills CheckTime, so it uses the database server's clock.
-                    myCommand.CommandText = "INSERT INTO checks (ServerId,ServerName,Type,Resource,Server,CheckTime,Status,ResourceID,Description,ErrorMessage,ServerDescription) VALUES (@ServerId,@ServerName,@Type,@Resource,@Server,NOW(),@Status,@ResourceID,@Description,@ErrorMessage,@ServerDescription);";
+                    myCommand.CommandText = "INSERT INTO Checks (ServerId,ServerName,Type,Resource,Server,CheckTime,Status,ResourceID,Description,ErrorMessage,ServerDescription) VALUES (@ServerId,@ServerName,@Type,@Resource,@Server,NOW(),@Status,@ResourceID,@Description,@ErrorMessage,@ServerDescription);";
                     // The cast to object lets "??" supply an empty string when GetUniqueServerId
                     // returns null.
                     myCommand.Parameters.AddWithValue("@ServerId", (object)SICore.GetUniqueServerId() ?? string.Empty);

@@ -1065,7 +1065,7 @@ namespace ReportWizard
 			string FileName = (char)34 + SICore.getBasePath() + "report wizard\\wkhtmltopdf\\wkhtmltopdf.exe" + (char)34;
 			// The PDF is always written to the Reports folder under the local application data
 			// directory, whatever folder HtmlFile is in.
-			string Parameters = (char)34 + HtmlFile + (char)34 + " " + (char)34 + SICore.GetLocalApplicationDataDirectory() + "Reports\\" + OutputFilename + (char)34;
+			string Parameters = (char)34 + HtmlFile + (char)34 + " " + (char)34 + SICore.GetLocalApplicationDataDirectory() + "reports\\" + OutputFilename + (char)34;
 			Process p2 = Process.Start(FileName, Parameters);
 			// Waiting for the converter to exit ensures the PDF exists before the caller opens it.
 			p2.WaitForExit();
@@ -1078,20 +1078,20 @@ namespace ReportWizard
 				if(this.rbHTML.Checked)
 				{
 					ReportWizardEngine.Engine.GenerateHTMLDetailedReport(SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports", this.dtpFrom.Value.ToShortDateString(), this.dtpTo.Value.ToShortDateString());
-					Process.Start(SICore.GetLocalApplicationDataDirectory() + "Reports\\report.html");
+					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\report.html");
 				}
 				if(this.rbTXT.Checked)
 				{
 					ReportWizardEngine.Engine.GenerateTXTDetailedReport(SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports");
-					Process.Start(SICore.GetLocalApplicationDataDirectory() + "Reports\\report.txt");
+					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\report.txt");
 				}
 				if(this.rbPDF.Checked)
 				{
 					// PDF output first builds the HTML report and then converts that file. The
 					// HTML file is left in Reports next to the PDF.
 					ReportWizardEngine.Engine.GenerateHTMLDetailedReport(SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports", this.dtpFrom.Value.ToShortDateString(), this.dtpTo.Value.ToShortDateString());
-					ConvertToPDF(SICore.GetLocalApplicationDataDirectory() + "Reports\\report.html", "report.pdf");
-					Process.Start(SICore.GetLocalApplicationDataDirectory() + "Reports\\report.pdf");
+					ConvertToPDF(SICore.GetLocalApplicationDataDirectory() + "reports\\report.html", "report.pdf");
+					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\report.pdf");
 				}
 			}
 			else
@@ -1099,14 +1099,12 @@ namespace ReportWizard
 				if(this.rbHTML.Checked)
 				{
 					ReportWizardEngine.Engine.GenerateHTMLSummaryReport(SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports", this.dtpFrom.Value, this.dtpTo.Value);
-					// Windows paths are case-insensitive, so "reports" and "Reports" name the same
-					// folder.
-					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\report.html");
+					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\summary.html");
 				}
 				if(this.rbPDF.Checked)
 				{
 					ReportWizardEngine.Engine.GenerateHTMLSummaryReport(SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports", this.dtpFrom.Value, this.dtpTo.Value);
-					ConvertToPDF(SICore.GetLocalApplicationDataDirectory() + "Reports\\summary.html", "summary.pdf");
+					ConvertToPDF(SICore.GetLocalApplicationDataDirectory() + "reports\\summary.html", "summary.pdf");
 					Process.Start(SICore.GetLocalApplicationDataDirectory() + "reports\\summary.pdf");
 				}
 				if(this.rbTXT.Checked)
@@ -1161,7 +1159,7 @@ namespace ReportWizard
 				string connectionString = "Server=" + configReader.MySqlServerHost + ";Database=serverinspector;Uid=" + configReader.MySqlServerUserName + ";Pwd=" + configReader.MySqlServerPassword + ";";
 				MySqlConnection conn = new MySqlConnection(connectionString);
 				MySqlCommand command1 = new MySqlCommand();
-				command1.CommandText = "select min(checktime) from checks";
+				command1.CommandText = "select min(checktime) from Checks";
 				command1.Connection = conn;
 				conn.Open();
 				dtMin = (DateTime)command1.ExecuteScalar();
@@ -1170,7 +1168,7 @@ namespace ReportWizard
 				
 				MySqlConnection conn2 = new MySqlConnection(connectionString);
 				MySqlCommand command2 = new MySqlCommand();
-				command2.CommandText = "select max(checktime) from checks";
+				command2.CommandText = "select max(checktime) from Checks";
 				command2.Connection = conn2;
 				conn2.Open();
 				dtMin = (DateTime)command2.ExecuteScalar();

@@ -41,7 +41,7 @@ namespace ReportWizardCmdl
             // These are joined by plain concatenation, so the base directory string must end with
             // a path separator.
             string TempReportDir = SICore.GetLocalApplicationDataDirectory() + "Temp\\Reports";
-            string ReportDir = SICore.GetLocalApplicationDataDirectory() + "Reports";
+            string ReportDir = SICore.GetLocalApplicationDataDirectory() + "reports";
 
             // Delete the files in the temp report directory.
             ClearTempDir();
@@ -98,7 +98,7 @@ namespace ReportWizardCmdl
                 {
                     // Passes only the date part; for example, "05.03.2021 00:00:00" becomes
                     // "05.03.2021".
-                    Engine.GenerateHTMLDetailedReport(TempReportDir, fromDate.Substring(0, fromDate.IndexOf(" ")).Trim(), toDate.Substring(0, fromDate.IndexOf(" ")).Trim()); // returns html
+                    Engine.GenerateHTMLDetailedReport(TempReportDir, fromDate.Substring(0, fromDate.IndexOf(" ")).Trim(), toDate.Substring(0, toDate.IndexOf(" ")).Trim()); // returns html
                 }
             }
             else if (reportFormat.ToLower() == "txt")
@@ -136,7 +136,7 @@ namespace ReportWizardCmdl
                 // rename
                 if (reportFormat.ToLower() == "txt")
                 {
-                    File.Move(Path.GetDirectoryName(destination) + "\\summary.html", destination);
+                    File.Move(Path.GetDirectoryName(destination) + "\\summary.txt", destination);
                 }
                 else
                 {
@@ -175,25 +175,25 @@ namespace ReportWizardCmdl
                 // The prefix match ignores case, and a repeated option keeps its last value. 12 is
                 // the length of "-reporttype=".
                 if (str.ToLower().StartsWith("-reporttype="))
-                    reportType = str.Substring(str.IndexOf("-reporttype=") + 12);
+                    reportType = str.Substring(str.ToLower().IndexOf("-reporttype=") + 12);
 
                 if (str.ToLower().StartsWith("-fromdate="))
-                    fromDate = str.Substring(str.IndexOf("-fromdate=") + 10);
+                    fromDate = str.Substring(str.ToLower().IndexOf("-fromdate=") + 10);
 
                 if (str.ToLower().StartsWith("-todate="))
-                    toDate = str.Substring(str.IndexOf("-todate=") + 8);
+                    toDate = str.Substring(str.ToLower().IndexOf("-todate=") + 8);
 
                 if (str.ToLower().StartsWith("-servers="))
-                    servers = str.Substring(str.IndexOf("-servers=") + 9);
+                    servers = str.Substring(str.ToLower().IndexOf("-servers=") + 9);
 
                 if (str.ToLower().StartsWith("-reportformat="))
-                    reportFormat = str.Substring(str.IndexOf("-reportformat=") + 14);
+                    reportFormat = str.Substring(str.ToLower().IndexOf("-reportformat=") + 14);
 
                 if (str.ToLower().StartsWith("-destination="))
-                    destination = str.Substring(str.IndexOf("-destination=") + 13);
+                    destination = str.Substring(str.ToLower().IndexOf("-destination=") + 13);
 
                 if (str.ToLower().StartsWith("-resources="))
-                    resources = str.Substring(str.IndexOf("-resources=") + 11);
+                    resources = str.Substring(str.ToLower().IndexOf("-resources=") + 11);
 
                 // Only a value starting with "true" sets the flag; any other value leaves it
                 // false.
@@ -266,7 +266,7 @@ namespace ReportWizardCmdl
                 Console.WriteLine("-ReportType: \"Detailed\" or \"Sum\"");
                 Console.WriteLine("-FromDate: e.g. 31.04.2011");
                 Console.WriteLine("-ToDate:  e.g. 31.04.2011");
-                Console.WriteLine("-Servers: * for all server, or separated by comma. E.g. 127.0.0.1,Webserver");
+                Console.WriteLine("-Servers: all for all server, or separated by comma. E.g. 127.0.0.1,Webserver");
                 Console.WriteLine("-Resources: Optional. GUIDs from the Ressources.ini file separated by comma. ");
                 Console.WriteLine("-ReportFormat: HTML or TXT");
                 Console.WriteLine("-Destination: The destination directory + filename");

@@ -1068,14 +1068,14 @@ namespace ReportWizardEngine
                             GetPercentages(totalUp, totalDown, ref upActualPercentage, ref downActualPercentage);
                             resourceReportString = resourceReportString
                                 + resourceReporthelp.Replace("##TYPE##", GetRessourceNameFromTempFile(tmpFile.FullName))
-                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName)).Replace("-", "")
+                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName).Replace("-", ""))
                                 .Replace("##UPTIME##", totalUp.Days + " day(s) " + totalUp.Hours + " hour(s) " + totalUp.Minutes + " minute(s)")
                                 .Replace("##DOWNTIME##", totalDown.Days + " day(s) " + totalDown.Hours + " hour(s) " + totalDown.Minutes + " minute(s)")
                                 + System.Environment.NewLine + System.Environment.NewLine + System.Environment.NewLine;
 
                             // The same hyphen stripping on the script keeps the chart's ID equal
                             // to the one in the HTML block.
-                            javaScriptPieChartString = javaScriptPieChartString + javaScriptPieChart.Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName)).Replace("-", "")
+                            javaScriptPieChartString = javaScriptPieChartString + javaScriptPieChart.Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName).Replace("-", ""))
                                 .Replace("##UPTIME##", upActualPercentage).Replace("##DOWNTIME##", downActualPercentage);
                         }
                     }
@@ -1240,10 +1240,10 @@ namespace ReportWizardEngine
                         {
                             string tmpString = serverReporthelpString
                                 .Replace("##TYPE##", GetRessourceNameFromTempFile(tmpFile.FullName))
-                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName)) + System.Environment.NewLine
+                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName).Replace("-", "")) + System.Environment.NewLine
                                 + System.Environment.NewLine + System.Environment.NewLine;
 
-                            checkHistory = checkHistory + tmpString.Replace("-","");
+                            checkHistory = checkHistory + tmpString;
 
                             // Fills the description from the first matching file. Blocks that were
                             // already filled have no placeholder left.
@@ -1297,7 +1297,7 @@ namespace ReportWizardEngine
                             string downActualPercentageString = string.Empty;
                             GetPercentages(singleUp, singleDown, ref upActualPercentageString, ref downActualPercentageString);
                             javaScriptBarChartString = javaScriptBarChartString
-                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName)).Replace("-", "")
+                                .Replace("##RESSOURCEID##", GetRessourceIDFromTempFile(tmpFile.FullName).Replace("-", ""))
                                 .Replace("##UPTIME##", upActualPercentageString.ToString())
                                 .Replace("##DOWNTIME##", downActualPercentageString.ToString()) + System.Environment.NewLine + System.Environment.NewLine;
 

@@ -87,7 +87,7 @@ namespace ServerInspector
         public static string GetLocalApplicationDataDirectory()
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ServerInspector");
-            foreach (string sub in new[] { "config", "db", "temp", "misc" })
+            foreach (string sub in new[] { "config", "db", "temp", "misc", "reports", Path.Combine("Temp", "Reports") })
             {
                 Directory.CreateDirectory(Path.Combine(dir, sub));
             }

@@ -1,0 +1,1 @@
+bar("res##RESSOURCEID##", ##UPTIME##, ##DOWNTIME##);

@@ -1,0 +1,1 @@
+pie("srv##ID##", ##UPTIME##, ##DOWNTIME##);

@@ -1,0 +1,1 @@
+pie("res##RESSOURCEID##", ##UPTIME##, ##DOWNTIME##);

@@ -3,8 +3,6 @@ using System.Text;
 using System.Net.Sockets;
 using System.Collections;
 using ActiveUp.Net.Mail;
-using smsmodem;
-using SMSLib;
 
 
 namespace SIMonitor

@@ -42,7 +42,7 @@ namespace SIMonitor
             Config cfg = new Config();
 
             // Any language other than English, including values added later, falls back to German.
-            if (cfg.GetAppLanguage() == AppLanguage.AppLanguageEnglish)
+            if (cfg.GetAppLanguage() == ApplicationLanguage.AlEnglish)
             {
                 Thread.CurrentThread.CurrentUICulture = m_EnglishCulture;
             }

@@ -235,9 +235,9 @@ namespace SIMonitor
                     }
                     else
                     {
-                        // This reads the counter again after it was advanced. It therefore only
-                        // equals 1 if UpdateIntervalCount left it at 1.
-                        if (this.GetIntervalCount(MainObject) == 1)
+                        // The counter was advanced before the test, so the count saved in c
+                        // tells whether this pass is on the interval.
+                        if (c == 1)
                         {
                             SICore.WriteDebugLog("Check: EMail (Host: " + Server.Host + ", Id: " + MainObject.Id.ToString() + ") Result: Error", null);
                             this.MainObject.Status = Monitoring.m_ResourceManager.GetString("Error");

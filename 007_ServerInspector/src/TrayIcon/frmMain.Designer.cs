@@ -8,6 +8,7 @@ namespace TrayIcon
 		{
 			if (disposing && (components != null))
 			{
+				notifyIcon.Dispose();
 				components.Dispose();
 			}
 			base.Dispose(disposing);

@@ -105,10 +105,7 @@ namespace SIMonitor
                                         // hits sets it false.
                                         bool logContainsIgnoreString = true;
                                         char[] delimiterChars = { ',' };
-                                        // The category ignore list is built from
-                                        // EventSourceIgnore, so a category is ignored only if it
-                                        // equals one of the ignored sources.
-                                        string[] aCategoryIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] aCategoryIgnore = EvtLog.EventCategoryIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string category in aCategoryIgnore)
                                         {
                                             // Comparison is exact and case-sensitive; list items
@@ -120,9 +117,7 @@ namespace SIMonitor
                                             }
                                         }
 
-                                        // The user ignore list is also built from
-                                        // EventSourceIgnore.
-                                        string[] anevtItemIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] anevtItemIgnore = EvtLog.EventUserIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string user in anevtItemIgnore)
                                         {
                                             if (evtItem.EventUser != null && evtItem.EventUser.Trim() == user)
@@ -185,7 +180,7 @@ namespace SIMonitor
                                     {
                                         bool logContainsIgnoreString = true;
                                         char[] delimiterChars = { ',' };
-                                        string[] aCategoryIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] aCategoryIgnore = EvtLog.EventCategoryIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string category in aCategoryIgnore)
                                         {
                                             if (evtItem.EventCategory != null && evtItem.EventCategory.Trim() == category)
@@ -194,7 +189,7 @@ namespace SIMonitor
                                             }
                                         }
 
-                                        string[] anevtItemIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] anevtItemIgnore = EvtLog.EventUserIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string user in anevtItemIgnore)
                                         {
                                             if (evtItem.EventUser != null && evtItem.EventUser.Trim() == user)
@@ -251,7 +246,7 @@ namespace SIMonitor
                                     {
                                         bool logContainsIgnoreString = true;
                                         char[] delimiterChars = { ',' };
-                                        string[] aCategoryIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] aCategoryIgnore = EvtLog.EventCategoryIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string category in aCategoryIgnore)
                                         {
                                             if (evtItem.EventCategory != null && evtItem.EventCategory.Trim() == category)
@@ -260,7 +255,7 @@ namespace SIMonitor
                                             }
                                         }
 
-                                        string[] anevtItemIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] anevtItemIgnore = EvtLog.EventUserIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string user in anevtItemIgnore)
                                         {
                                             if (evtItem.EventUser != null && evtItem.EventUser.Trim() == user)
@@ -317,7 +312,7 @@ namespace SIMonitor
                                     {
                                         bool logContainsIgnoreString = true;
                                         char[] delimiterChars = { ',' };
-                                        string[] aCategoryIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] aCategoryIgnore = EvtLog.EventCategoryIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string category in aCategoryIgnore)
                                         {
                                             if (evtItem.EventCategory != null && evtItem.EventCategory.Trim() == category)
@@ -326,7 +321,7 @@ namespace SIMonitor
                                             }
                                         }
 
-                                        string[] anevtItemIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] anevtItemIgnore = EvtLog.EventUserIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string user in anevtItemIgnore)
                                         {
                                             if (evtItem.EventUser != null && evtItem.EventUser.Trim() == user)
@@ -383,7 +378,7 @@ namespace SIMonitor
                                     {
                                         bool logContainsIgnoreString = true;
                                         char[] delimiterChars = { ',' };
-                                        string[] aCategoryIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] aCategoryIgnore = EvtLog.EventCategoryIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string category in aCategoryIgnore)
                                         {
                                             if (evtItem.EventCategory != null && evtItem.EventCategory.Trim() == category)
@@ -392,7 +387,7 @@ namespace SIMonitor
                                             }
                                         }
 
-                                        string[] anevtItemIgnore = EvtLog.EventSourceIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                                        string[] anevtItemIgnore = EvtLog.EventUserIgnore.Trim().Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                                         foreach (string user in anevtItemIgnore)
                                         {
                                             if (evtItem.EventUser != null && evtItem.EventUser.Trim() == user)

@@ -631,6 +631,7 @@ namespace SIMonitor
                         // Only files matching FileExtensionFilter in the top folder are searched.
                         // The search ignores case.
                         string[] files = System.IO.Directory.GetFiles(FullPath,Directory.FileExtensionFilter);
+                        string Found = "0";
                         foreach (string file in files)
                         {
                             // FileShare.ReadWrite lets files that another process still has open
@@ -644,14 +645,9 @@ namespace SIMonitor
                                 if (content.IndexOf(Directory.AlertString, 0, StringComparison.OrdinalIgnoreCase) > -1)
                                 {
                                     Result = false;
-                                    Parameters = Parameters + "1";
-                                    // Stops at the first match so that only one '1' is added. Each
-                                    // file read before the match has already added a '0'.
+                                    Found = "1";
+                                    // Stops at the first match.
                                     break;
-                                }
-                                else
-                                {
-                                    Parameters = Parameters + "0";
                                 }
                             }
                             finally
@@ -659,6 +655,7 @@ namespace SIMonitor
                                 fs.Close();
                             }
                         }
+                        Parameters = Parameters + Found;
                     }
                     else
                     {

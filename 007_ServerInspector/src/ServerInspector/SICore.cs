@@ -82,7 +82,8 @@ namespace ServerInspector
 
         /// <summary>
         /// The data folder that every program of the suite shares, ending in a separator. It is
-        /// made with its sub folders on first use.
+        /// made with its sub folders on first use and gets the default files of the install
+        /// folder that it lacks.
         /// </summary>
         public static string GetLocalApplicationDataDirectory()
         {
@@ -91,6 +92,7 @@ namespace ServerInspector
             {
                 Directory.CreateDirectory(Path.Combine(dir, sub));
             }
+            CopyDefaultFiles(dir);
             return dir + Path.DirectorySeparatorChar;
         }
 

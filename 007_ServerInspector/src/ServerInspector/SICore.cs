@@ -396,9 +396,10 @@ namespace ServerInspector
             {
                 if (checkRunning)
                 {
+                    string program = Path.GetFileName(fileName.Replace('\\', '/')).ToLower();
                     foreach (string name in GetProcessList("127.0.0.1", string.Empty, string.Empty, string.Empty))
                     {
-                        if (name.ToLower() == Path.GetFileName(fileName.Replace('\\', '/')).ToLower())
+                        if (name.ToLower() == program || name.ToLower() == program + ".exe")
                             return true;
                     }
                 }
@@ -415,10 +416,13 @@ namespace ServerInspector
         }
 
         /// <summary>
-        /// The Windows script host that runs the script actions.
+        /// The script host that runs the script actions: Windows' wscript.exe, the shell where
+        /// there is no Windows.
         /// </summary>
         public static string GetWScriptExe()
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return "/bin/sh";
             return Path.Combine(Environment.SystemDirectory, "wscript.exe");
         }
 
@@ -600,13 +604,14 @@ namespace ServerInspector
 
         /// <summary>
         /// Saves a picture of a web page for the HTTP check's mail; the renderer is the
-        /// WebsiteRenderer of the stubs folder.
+        /// WebsiteRenderer of the stubs folder, which writes the file itself: its path gets this
+        /// system's separators.
         /// </summary>
         public static string GenerateWebsiteScreenshot(string url, string fileName)
         {
             try
             {
-                WebsiteRenderer.SaveScreenshot(url, fileName);
+                WebsiteRenderer.SaveScreenshot(url, fileName.Replace('\\', Path.DirectorySeparatorChar));
                 return fileName;
             }
             catch (Exception ex)

@@ -142,8 +142,8 @@ namespace ServerInspector
                     {
                         // Repeat notices go out every ChecksToIgnore alerts. For example, with
                         // ChecksToIgnore = 3 a notice is sent at Alerts 3, 6, 9 and so on, and
-                        // never in between.
-                        if (((this.MainObject.Alerts % this.MainObject.ChecksToIgnore) == 0))
+                        // never in between; with 0 every alert sends one.
+                        if (this.MainObject.ChecksToIgnore == 0 || ((this.MainObject.Alerts % this.MainObject.ChecksToIgnore) == 0))
                         { ReturnValue = true; }
                     }
                 }
@@ -178,7 +178,7 @@ namespace ServerInspector
                     { ReturnValue = true; }
                     else
                     {
-                        if (((this.MainObject.Alerts % this.MainObject.ChecksToIgnore) == 0))
+                        if (this.MainObject.ChecksToIgnore == 0 || ((this.MainObject.Alerts % this.MainObject.ChecksToIgnore) == 0))
                         { ReturnValue = true; }
                     }
                 }
@@ -808,16 +808,16 @@ namespace ServerInspector
                             srcaEVLOG = (Action_EventLog)this.MainObject.Actions[i];
                             
                             if (srcaEVLOG.HostName != string.Empty)
-                            { Actions = Actions + m_ResourceManager.GetString("Action_EventLogOK") + " " + srcaEVLOG.HostName + " - " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLogType) + " Event Log" + Environment.NewLine; }
-                            else { Actions = Actions + m_ResourceManager.GetString("Action_EventLogOK") + " " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLogType) + " Event Log" + Environment.NewLine; }
+                            { Actions = Actions + m_ResourceManager.GetString("Action_EventLogOK") + " " + srcaEVLOG.HostName + " - " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLog) + " Event Log" + Environment.NewLine; }
+                            else { Actions = Actions + m_ResourceManager.GetString("Action_EventLogOK") + " " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLog) + " Event Log" + Environment.NewLine; }
                         }
                         else
                         {
                             srcaEVLOG = (Action_EventLog)this.MainObject.Actions[i];
                             
                             if (srcaEVLOG.HostName != string.Empty)
-                            { Actions = Actions + m_ResourceManager.GetString("Action_EventLogError") + " " + srcaEVLOG.HostName + " - " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLogType) + " Event Log" + Environment.NewLine; }
-                            else { Actions = Actions + m_ResourceManager.GetString("Action_EventLogError") + " " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLogType) + " Event Log" + Environment.NewLine; }
+                            { Actions = Actions + m_ResourceManager.GetString("Action_EventLogError") + " " + srcaEVLOG.HostName + " - " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLog) + " Event Log" + Environment.NewLine; }
+                            else { Actions = Actions + m_ResourceManager.GetString("Action_EventLogError") + " " + SICore.GetEventLogNameFromId(srcaEVLOG.EventLog) + " Event Log" + Environment.NewLine; }
                         }
                     }
 

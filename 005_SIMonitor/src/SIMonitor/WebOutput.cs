@@ -154,11 +154,11 @@ namespace SIMonitor
                             {
                                 // Both list entries link to the per-server page by server.Id. Only
                                 // the icon differs between the two branches.
-                                LogString2 = LogString2 + "               <li><a href=\"Server_" + server.Id + ".html\"><img src=\"error.png\" class=\"ui-li-icon\"/>" + server.Host + "<br/><span class=\"SmallFont\">" + server.Description + "</span></a></li>" + System.Environment.NewLine;
+                                LogString2 = LogString2 + "               <li><a href=\"server_" + server.Id + ".html\"><img src=\"error.png\" class=\"ui-li-icon\"/>" + server.Host + "<br/><span class=\"SmallFont\">" + server.Description + "</span></a></li>" + System.Environment.NewLine;
                             }
                             else
                             {
-                                LogString2 = LogString2 + "               <li><a href=\"Server_" + server.Id + ".html\"><img src=\"ok.png\" class=\"ui-li-icon\"/>" + server.Host + "<br/><span class=\"SmallFont\">" + server.Description + "</span></a></li>" + System.Environment.NewLine;
+                                LogString2 = LogString2 + "               <li><a href=\"server_" + server.Id + ".html\"><img src=\"ok.png\" class=\"ui-li-icon\"/>" + server.Host + "<br/><span class=\"SmallFont\">" + server.Description + "</span></a></li>" + System.Environment.NewLine;
                             }
                         }
                     }   // End for (int i = 0; i < servers.ServerList.Count; i++)
@@ -185,28 +185,37 @@ namespace SIMonitor
                     // That provider is available only to 32-bit processes, so the host process
                     // must run as 32-bit for the log page to be built.
                     string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + SICore.GetLocalApplicationDataDirectory() + "db\\Log.mdb;User Id=admin;Password=;";
-                    using (OleDbConnection conn = new OleDbConnection(connectionString))
+                    try
                     {
-                        OleDbCommand cmd = new OleDbCommand();
-                        // Only the 50 newest entries are read, newest first.
-                        cmd.CommandText = "SELECT TOP 50 CheckTime,Log FROM Log ORDER By CheckTime DESC";
-                        cmd.Connection = conn;
-                        conn.Open();
-
-                        OleDbDataReader dr = cmd.ExecuteReader();
-                        while (dr.Read())
+                        using (OleDbConnection conn = new OleDbConnection(connectionString))
                         {
-                            // dr.GetDateTime(0) is turned into text with the thread's
-                            // CurrentCulture, which the constructor does not change. The date
-                            // format on this page therefore follows the Windows regional settings,
-                            // not the application language. GetString(1) throws when the Log
-                            // column is NULL, and that aborts the rest of the mobile output.
-                            LogString3 = LogString3 + "                <li>" + dr.GetDateTime(0) + "<br/><span class=\"SmallFont\">" + dr.GetString(1) + "</span></li>" + System.Environment.NewLine;
-                        }
+                            OleDbCommand cmd = new OleDbCommand();
+                            // Only the 50 newest entries are read, newest first.
+                            cmd.CommandText = "SELECT TOP 50 CheckTime,Log FROM Log ORDER By CheckTime DESC";
+                            cmd.Connection = conn;
+                            conn.Open();
 
-                        // The using block disposes the connection in any case. This close only
-                        // covers the normal path.
-                        conn.Close();
+                            OleDbDataReader dr = cmd.ExecuteReader();
+                            while (dr.Read())
+                            {
+                                // dr.GetDateTime(0) is turned into text with the thread's
+                                // CurrentCulture, which the constructor does not change. The date
+                                // format on this page therefore follows the Windows regional settings,
+                                // not the application language. GetString(1) throws when the Log
+                                // column is NULL. A log that cannot be read leaves the list short
+                                // (empty where the Jet provider is missing); the other pages are
+                                // still written.
+                                LogString3 = LogString3 + "                <li>" + dr.GetDateTime(0) + "<br/><span class=\"SmallFont\">" + dr.GetString(1) + "</span></li>" + System.Environment.NewLine;
+                            }
+
+                            // The using block disposes the connection in any case. This close only
+                            // covers the normal path.
+                            conn.Close();
+                        }
+                    }
+                    catch (System.Exception e)
+                    {
+                        SICore.WriteDebugLog("CreateWebOutputMobile log - ", e);
                     }
 
                     LogString3 = LogString3 + "             </ul>";
@@ -724,31 +733,31 @@ namespace SIMonitor
                                     Data = Data + "\t\t\t<" + resource.ObjectType.ToString().Replace("rt", "").ToUpper() + ">" + System.Environment.NewLine;
 
                                     // Name
-                                    if (cfg.HTMLFieldsToInclude.Contains("Name"))
+                                    if (cfg.XMLFieldsToInclude.Contains("Name"))
                                     {
                                         Data = Data + "\t\t\t  <NAME>" + resource.Name + "</NAME>" + System.Environment.NewLine;
                                     }
 
                                     // Description
-                                    if (cfg.HTMLFieldsToInclude.Contains("Description"))
+                                    if (cfg.XMLFieldsToInclude.Contains("Description"))
                                     {
                                         Data = Data + "\t\t\t  <DESCRIPTION>" + resource.Description + "</DESCRIPTION>" + System.Environment.NewLine;
                                     }
 
                                     // Interval
-                                    if (cfg.HTMLFieldsToInclude.Contains("Interval"))
+                                    if (cfg.XMLFieldsToInclude.Contains("Interval"))
                                     {
                                         Data = Data + "\t\t\t  <INTERVAL>" + resource.Interval.ToString() + " " + resource.IntervalUnit.ToString().Replace("it", "") + "</INTERVAL>" + System.Environment.NewLine;
                                     }
 
                                     // Alerts
-                                    if (cfg.HTMLFieldsToInclude.Contains("Alerts"))
+                                    if (cfg.XMLFieldsToInclude.Contains("Alerts"))
                                     {
                                         Data = Data + "\t\t\t  <ALERTS>" + resource.Alerts.ToString() + "</ALERTS>" + System.Environment.NewLine;
                                     }
 
                                     // Status
-                                    if (cfg.HTMLFieldsToInclude.Contains("Status"))
+                                    if (cfg.XMLFieldsToInclude.Contains("Status"))
                                     {
                                         // The raw status text is written here. Unlike the HTML
                                         // page, it is not mapped to OK, Maintenance or Error, so

@@ -151,7 +151,7 @@ namespace ServerInspector
 			string strQuestionText = String.Empty;
 			// Both sides are compared as int. Any language other than English gets the German
 			// texts.
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Database has been reset.";
 				strErrorText = "Can not reset database.";
@@ -199,7 +199,7 @@ namespace ServerInspector
 
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Connection successfully established.";
 				strErrorText = "Can not connect to database.";
@@ -238,7 +238,7 @@ namespace ServerInspector
 
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Database successfully created.";
 			}
@@ -353,7 +353,7 @@ namespace ServerInspector
 
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Connection successfully established.";
 				strErrorText = "Can not connect to database.";
@@ -389,7 +389,7 @@ namespace ServerInspector
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
 			string strQuestionText = String.Empty;
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Database has been reset.";
 				strErrorText = "Can not reset database.";
@@ -448,7 +448,7 @@ namespace ServerInspector
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
 
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Database successfully created.";
 			}
@@ -511,7 +511,7 @@ namespace ServerInspector
 			string strInfoText = String.Empty;
 			string strErrorText = String.Empty;
 			string strQuestionText = String.Empty;
-			if ((int) oConfig.GetAppLanguage () == (int) SICore.Enums.AppLanguage.English)
+			if ((int) oConfig.GetAppLanguage () == (int) ApplicationLanguage.AlEnglish)
 			{
 				strInfoText = "Database has been reset.";
 				strErrorText = "Can not reset database.";

@@ -95,7 +95,7 @@ namespace ServerInspector
 
             // set culture
             Config cfg = new Config();
-            if (cfg.GetAppLanguage() == Config.AppLanguage.lnEnglish)
+            if (cfg.GetAppLanguage() == ApplicationLanguage.AlEnglish)
             {
                 System.Threading.Thread.CurrentThread.CurrentUICulture = m_EnglishCulture;
             }
@@ -133,14 +133,14 @@ namespace ServerInspector
         private void Localize()
         {
             Config cfg = new Config();
-            if (cfg.GetAppLanguage() == Config.AppLanguage.lnEnglish)
+            if (cfg.GetAppLanguage() == ApplicationLanguage.AlEnglish)
             {
-                this.visitTelnoRioToolStripMenuItem.Text = "www.vendor.example";
+                this.visitDefSuncomToolStripMenuItem.Text = "www.vendor.example";
                 this.lbVisitWebsite.Text = "www.vendor.example";
             }
             else
             {
-                this.visitTelnoRioToolStripMenuItem.Text = "www.vendor.example";
+                this.visitDefSuncomToolStripMenuItem.Text = "www.vendor.example";
                 this.lbVisitWebsite.Text = "www.vendor.example";
             }
 

@@ -862,7 +862,7 @@ namespace ServerInspector {
             this.timerUpdateRessources.Enabled = true;
         }
 
-        private void visitTelnoRioToolStripMenuItem_Click(object sender, EventArgs e) {
+        private void visitDefSuncomToolStripMenuItem_Click(object sender, EventArgs e) {
             Config cfg = new Config();
             if (cfg.GetAppLanguage() == 0)
                 Process.Start("http://www.product-vendor.example");

@@ -137,7 +137,7 @@ namespace ServerInspector {
 					bool	bServiceRunning	=	false;
 					// The service state is read before the dialog below stops it. That way the
 					// service is started again afterwards only if it was running to begin with.
-					System.ServiceProcess.ServiceController svcController	=	new System.ServiceProcess.ServiceController( "Server Inspector Monitoring Engine" );
+					ServiceController svcController	=	new ServiceController( "Server Inspector Monitoring Engine" );
 					if( svcController.Status == System.ServiceProcess.ServiceControllerStatus.Running ) {
 						bServiceRunning	=	true;
 					}
@@ -292,7 +292,7 @@ namespace ServerInspector {
 			string	szTitle		=	string.Empty;
 			string	szContent	=	string.Empty;
 
-			if( oConfig.GetAppLanguage() == Language.German ) {
+			if( oConfig.GetAppLanguage() == ApplicationLanguage.AlGerman ) {
 				Process.Start("http://www.syvivik.example");
 			} else {
 				Process.Start("http://www.syvivik.example");
@@ -305,7 +305,7 @@ namespace ServerInspector {
 			string	szTitle		=	string.Empty;
 			string	szContent	=	string.Empty;
 
-			if( oConfig.GetAppLanguage() == Language.German ) {
+			if( oConfig.GetAppLanguage() == ApplicationLanguage.AlGerman ) {
 				Process.Start("http://www.syvivik.example");
 			} else {
 				Process.Start("http://www.syvivik.example/support");
@@ -593,7 +593,7 @@ namespace ServerInspector {
 					System.IO.File.Copy( SICore.getWebAccessUsersConfigFile(), fdExport.SelectedPath + "\\WebAccessUsers.ini", true);
 				}
 				// Message templates are copied as a whole directory alongside the ini files.
-				SICore.CopyDirectory( SICore.GetLocalApplicationDataDirectory() + @"Config\MessageTemplates", fdExport.SelectedPath + @"\MessageTemplates", true );
+				SICore.CopyDirectory( SICore.GetLocalApplicationDataDirectory() + @"config\MessageTemplates", fdExport.SelectedPath + @"\MessageTemplates", true );
 				MessageBox.Show( m_ResourceManager.GetString("ConfigBackedup"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
@@ -621,7 +621,7 @@ namespace ServerInspector {
 					System.IO.File.Copy( fdExport.SelectedPath + "\\WebAccessUsers.ini", SICore.getWebAccessUsersConfigFile(), true);
 				}
                 if(System.IO.Directory.Exists(fdExport.SelectedPath + "\\MessageTemplates")) {
-					SICore.CopyDirectory( fdExport.SelectedPath + "\\MessageTemplates", SICore.GetLocalApplicationDataDirectory() + @"Config\MessageTemplates", true);
+					SICore.CopyDirectory( fdExport.SelectedPath + "\\MessageTemplates", SICore.GetLocalApplicationDataDirectory() + @"config\MessageTemplates", true);
 				}
 						
 				MessageBox.Show( m_ResourceManager.GetString("ConfigImported"), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -689,9 +689,9 @@ namespace ServerInspector {
 						oResource.Alerts						=	0;
 						oResource.FirstEMailNotificationSend	=	false;
 						oResource.FirstSMSNotificationSend		=	false;
-						// IntervalCounter is kept in seconds. A check set to 5 minutes gets 5 * 60
-						// = 300, and one set to 30 seconds gets 30.
-						if (oResource.IntervalUnit == IntervalUnit.Sekunden) {
+						// IntervalCounter is kept in minutes. A check set to 5 hours gets 5 * 60
+						// = 300, and one set to 30 minutes gets 30.
+						if (oResource.IntervalUnit == Resource.IntervalType.itMinutes) {
 							oResource.IntervalCounter	=	oResource.Interval;
 						} else {
 							oResource.IntervalCounter	=	oResource.Interval * 60;
@@ -734,7 +734,7 @@ namespace ServerInspector {
 							oResource.Alerts						=	0;
 							oResource.FirstEMailNotificationSend	=	false;
 							oResource.FirstSMSNotificationSend		=	false;
-							if (oResource.IntervalUnit == IntervalUnit.Sekunden) {
+							if (oResource.IntervalUnit == Resource.IntervalType.itMinutes) {
 								oResource.IntervalCounter	=	oResource.Interval;
 							} else {
 								oResource.IntervalCounter	=	oResource.Interval * 60;

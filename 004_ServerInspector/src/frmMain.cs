@@ -9,21 +9,10 @@ using System.Data.OracleClient;
 using System.Xml.Serialization;
 using System.Management;
 
-using Crownwood.Magic.Docking;
 using Crownwood.Magic.Controls;
-using Crownwood.Magic.Common;
-
-using SourceGrid;
-using SourceGrid.Cells.Editors;
-using SourceGrid.Cells.Controllers;
-using SourceGrid.Cells.Views;
-using SourceGrid.Cells;
-
-using Database;
 
 using Microsoft.Win32;
 
-using ErrorLog;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 

@@ -76,7 +76,7 @@ namespace ServerInspector
 					string str = tcChecks.SelectedNode.Tag.ToString();
 					// Only English gets the first branch. Any other language setting falls through
 					// to the German texts.
-					if (c.GetAppLanguage() == Config.AppLanguage.English) {
+					if (c.GetAppLanguage() == ApplicationLanguage.AlEnglish) {
 						if (str == "0") {
 							tbDescription.Text = "Checks several properties of a directory.";
 						}

@@ -101,12 +101,12 @@ namespace ServerInspector
 
         public static string getServersConfigFile()
         {
-            return GetLocalApplicationDataDirectory() + "config\\Servers.ini";
+            return GetConfigDir() + "Servers.ini";
         }
 
         public static string getRessourcesConfigFile()
         {
-            return GetLocalApplicationDataDirectory() + "config\\Ressources.ini";
+            return GetConfigDir() + "Ressources.ini";
         }
 
         public static string getStatusConfigFile()

@@ -323,7 +323,7 @@ namespace ServerInspector {
                     }
                     // Writes the edited list, then reloads the global copy and rebuilds both tree
                     // and list, so every view reflects the file.
-                    servers.Write();
+                    servers.WriteFile(true, "");
                     this.ReadServersGlobal();
                     this.FillTreeNodeWithServers();
                     this.ShowServers();

@@ -1,0 +1,256 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.CSharp;
+using Org.Mentalis.Files;
+using Xunit;
+
+namespace ServerInspector.Tests
+{
+    /// <summary>
+    /// The configuration console: its main window is opened on the test's display (xvfb-run), its
+    /// handlers are called as the menus and buttons call them, and the dialogs they open are
+    /// filled in and closed from a timer of the window's thread.
+    /// </summary>
+    public class ConsoleTests
+    {
+        private static object Field(object form, string name)
+        {
+            return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Call(frmMain form, string handler, EventArgs args = null)
+        {
+            try
+            {
+                typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, args ?? EventArgs.Empty });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in AllControls(control))
+                    yield return child;
+            }
+        }
+
+        private static void Press(Form dialog, string text)
+        {
+            AllControls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        }
+
+        private static readonly List<System.Windows.Forms.Timer> Timers = new List<System.Windows.Forms.Timer>();
+
+        /// <summary>Acts on each of the next dialogs that open, in turn, and records their captions.</summary>
+        private static List<string> OnDialogs(params Action<Form>[] actions)
+        {
+            List<string> captions = new List<string>();
+            List<Form> known = Application.OpenForms.Cast<Form>().ToList();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            Timers.Add(timer);
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible);
+                if (dialog == null)
+                    return;
+                known.Add(dialog);
+                captions.Add(dialog.Text);
+                if (captions.Count == actions.Length)
+                    timer.Stop();
+                actions[captions.Count - 1](dialog);
+            };
+            timer.Start();
+            return captions;
+        }
+
+        private static frmMain OpenConsole()
+        {
+            Timers.ForEach(t => t.Dispose());
+            Timers.Clear();
+            frmMain form = new frmMain();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Selects a node of the console's tree, as a click on it does.</summary>
+        private static void SelectNode(frmMain form, string name)
+        {
+            TreeView tree = (TreeView)Field(form, "tvMain");
+            tree.SelectedNode = tree.Nodes.Find(name, true)[0];
+        }
+
+        /// <summary>The one server the code allows without a key, with two ping checks.</summary>
+        private static Server AddServerWithChecks()
+        {
+            Servers servers = new Servers();
+            Server server = new Server { Id = Guid.NewGuid(), Host = "127.0.0.1", Description = "local", Group = "Web" };
+            foreach (string name in new[] { "b-check", "a-check" })
+            {
+                Resource check = new Resource { Id = Guid.NewGuid(), ObjectType = Resource.ResourceType.rtPing, Name = name, Description = name, Interval = 5, Status = "Error", Alerts = 3, TotalAlerts = 3 };
+                check.ResourceDetails.Add(new ResourcePing { Timeout = 20, EchoRequestsCount = 3 });
+                server.Resources.Add(check);
+            }
+            servers.Add(server);
+            servers.Write();
+            servers.WriteStatus();
+            return server;
+        }
+
+        private static string ReadIni(string file, string section, string key)
+        {
+            return new IniReader(file).ReadString(section, key, "");
+        }
+
+        [Fact]
+        public void StatusOverviewShowsRefreshesResetsAndSortsTheChecks()
+        {
+            TestEnvironment.NewDataFolder();
+            Server server = AddServerWithChecks();
+            Resource first = (Resource)server.Resources[0];
+            frmMain form = OpenConsole();
+            ListView status = (ListView)Field(form, "lvStatus");
+
+            Assert.Equal(2, status.Items.Count);
+            ListViewItem item = status.Items.Cast<ListViewItem>().First(i => i.Tag.ToString() == first.Id.ToString());
+            Assert.Equal(new[] { "Ping", "127.0.0.1 (local)", "b-check", "5 Minutes", "3", "Error" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+            first.Status = "OK";
+            first.TotalAlerts = 4;
+            new Servers().WriteStatus(first);
+            Call(form, "timerUpdateRessources_Tick");
+            item = status.Items.Cast<ListViewItem>().First(i => i.Tag.ToString() == first.Id.ToString());
+            Assert.Equal("OK", item.SubItems[5].Text);
+            Assert.Equal("4", item.SubItems[4].Text);
+
+            Resource second = (Resource)server.Resources[1];
+            status.Items.Cast<ListViewItem>().First(i => i.Tag.ToString() == second.Id.ToString()).Selected = true;
+            Call(form, "resetMonitoringStatusToolStripMenuItem_Click");
+            Assert.Equal("OK", ReadIni(SICore.getStatusConfigFile(), second.Id.ToString(), "Status"));
+            Assert.Equal("0", ReadIni(SICore.getStatusConfigFile(), second.Id.ToString(), "Alerts"));
+            Assert.Equal("5", ReadIni(SICore.getStatusConfigFile(), second.Id.ToString(), "IntervalCounter"));
+
+            Call(form, "lvStatus_ColumnClick", new ColumnClickEventArgs(2));
+            Assert.Equal(new[] { "a-check", "b-check" }, status.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+            Call(form, "lvStatus_ColumnClick", new ColumnClickEventArgs(2));
+            Assert.Equal(new[] { "b-check", "a-check" }, status.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ServersAreAddedOnlyOnceWithoutKeyShownInTheirGroupEditedAndDeletedWithTheirChecks()
+        {
+            TestEnvironment.NewDataFolder();
+            frmMain form = OpenConsole();
+            OnDialogs(dialog =>
+            {
+                ((TextBox)Field(dialog, "tbHost")).Text = "127.0.0.1";
+                ((ComboBox)Field(dialog, "cbGroup")).Text = "Web";
+                Press(dialog, "OK");
+            });
+            Call(form, "tsbAddServer_Click");
+            Servers servers = new Servers();
+            servers.Read();
+            Server server = (Server)Assert.Single(servers.ServerList);
+            Assert.Equal("127.0.0.1", server.Host);
+
+            List<string> refused = OnDialogs(dialog => Press(dialog, "OK"));
+            Call(form, "tsbAddServer_Click");
+            Assert.Equal(new[] { "Error" }, refused);
+            servers.Read();
+            Assert.Single(servers.ServerList);
+
+            TreeNode group = ((TreeView)Field(form, "tvMain")).Nodes[0].Nodes[0].Nodes["group_web"];
+            Assert.Equal("server_127.0.0.1", group.Nodes[0].Name);
+
+            SelectNode(form, "mServers");
+            ListView list = (ListView)Field(form, "lvServers");
+            list.Items[0].Selected = true;
+            OnDialogs(dialog =>
+            {
+                ((TextBox)Field(dialog, "tbDescription")).Text = "edited";
+                Press(dialog, "OK");
+            });
+            Call(form, "editServerToolStripMenuItem_Click");
+            Assert.Equal("edited", ReadIni(SICore.getServersConfigFile(), server.Id.ToString(), "Description"));
+
+            Resource check = new Resource { Id = Guid.NewGuid(), ObjectType = Resource.ResourceType.rtPing, Interval = 5 };
+            check.ResourceDetails.Add(new ResourcePing());
+            servers.Read();
+            ((Server)servers.ServerList[0]).Resources.Add(check);
+            servers.Write();
+            list.Items[0].Selected = true;
+            OnDialogs(dialog => Press(dialog, "Yes"));
+            Call(form, "tsmiDeleteServer_Click");
+            servers.Read();
+            Assert.Empty(servers.ServerList);
+            Assert.DoesNotContain(check.Id.ToString(), File.ReadAllText(SICore.getRessourcesConfigFile()));
+            Assert.Empty(list.Items);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void UsersAndGroupsAreAddedEditedUsedAsRecipientsAndDeleted()
+        {
+            TestEnvironment.NewDataFolder();
+            frmMain form = OpenConsole();
+            OnDialogs(dialog =>
+            {
+                ((TextBox)Field(dialog, "tbName")).Text = "Admin";
+                ((TextBox)Field(dialog, "tbEMail")).Text = "admin@localhost";
+                Press(dialog, "OK");
+            });
+            SelectNode(form, "mUsers");
+            Call(form, "tsbAddUser_Click");
+            ListView users = (ListView)Field(form, "lvUsers");
+            Assert.Equal("Admin", users.Items[0].Text);
+            Guid userId = (Guid)users.Items[0].Tag;
+
+            users.Items[0].Selected = true;
+            OnDialogs(dialog =>
+            {
+                ((TextBox)Field(dialog, "tbDescription")).Text = "on call";
+                Press(dialog, "OK");
+            });
+            Call(form, "editUserToolStripMenuItem_Click");
+            Assert.Equal("on call", ReadIni(SICore.getUsersConfigFile(), userId.ToString(), "Description"));
+
+            OnDialogs(dialog =>
+            {
+                ((TextBox)Field(dialog, "tbName")).Text = "Operators";
+                ((CheckedListBox)Field(dialog, "clbUsers")).SetItemChecked(0, true);
+                Press(dialog, "OK");
+            });
+            SelectNode(form, "mGroups");
+            Call(form, "tsbAddGroup_Click");
+            ListView groups = (ListView)Field(form, "lvGroups");
+            Guid groupId = (Guid)groups.Items[0].Tag;
+            Assert.Equal("admin@localhost,", SICore.getEMailsFromGroup(groupId.ToString(), "Monday"));
+
+            groups.Items[0].Selected = true;
+            OnDialogs(dialog => Press(dialog, "Yes"));
+            Call(form, "tsmiDeleteGroup_Click");
+            SelectNode(form, "mUsers");
+            users.Items[0].Selected = true;
+            OnDialogs(dialog => Press(dialog, "Yes"));
+            Call(form, "tsmiDeleteUser_Click");
+            Assert.Empty(groups.Items);
+            Assert.Empty(users.Items);
+            Assert.DoesNotContain(userId.ToString(), File.ReadAllText(SICore.getUsersConfigFile()));
+            form.Dispose();
+        }
+    }
+}

@@ -63,14 +63,17 @@ namespace ServerInspector.Tests
             Timers.Add(timer);
             timer.Tick += (sender, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible);
+                // Mono marks a form once it is shown, after its Load handler.
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible &&
+                    (bool)typeof(Form).GetField("shown_raised", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 if (dialog == null)
                     return;
                 known.Add(dialog);
                 captions.Add(dialog.Text);
                 if (captions.Count == actions.Length)
                     timer.Stop();
-                actions[captions.Count - 1](dialog);
+                Action<Form> act = actions[captions.Count - 1];
+                dialog.BeginInvoke(new MethodInvoker(() => act(dialog)));
             };
             timer.Start();
             return captions;
@@ -108,6 +111,48 @@ namespace ServerInspector.Tests
             servers.Write();
             servers.WriteStatus();
             return server;
+        }
+
+        /// <summary>
+        /// A managed program at the given path of a test install folder that appends a line to
+        /// the file beside it named by marker each time it starts, then runs for the given time.
+        /// </summary>
+        private static void MakeProgram(string path, string marker, int milliseconds)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            CompilerParameters options = new CompilerParameters { GenerateExecutable = true, OutputAssembly = path };
+            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
+                "class P { static void Main() { System.IO.File.AppendAllText(@\"" + Path.Combine(Path.GetDirectoryName(path), marker) +
+                "\", \"started\\n\"); System.Threading.Thread.Sleep(" + milliseconds + "); } }");
+            Assert.Empty(compiled.Errors);
+        }
+
+        /// <summary>The processes running the program at the given path.</summary>
+        private static List<Process> ProcessesOf(string path)
+        {
+            List<Process> found = new List<Process>();
+            foreach (Process process in Process.GetProcesses())
+            {
+                try
+                {
+                    if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\\', '/').Contains(path))
+                        found.Add(process);
+                }
+                catch (IOException)
+                {
+                }
+            }
+            return found;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 150 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            Assert.True(condition());
         }
 
         private static string ReadIni(string file, string section, string key)
@@ -250,6 +295,74 @@ namespace ServerInspector.Tests
             Assert.Empty(groups.Items);
             Assert.Empty(users.Items);
             Assert.DoesNotContain(userId.ToString(), File.ReadAllText(SICore.getUsersConfigFile()));
+            form.Dispose();
+        }
+    
+
+        [Fact]
+        public void EngineIsStartedAndStoppedFromTheToolbarAndAroundDeletingAServer()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            string app = Path.Combine(data, "app");
+            string started = Path.Combine(app, "bin", "started.txt");
+            string engine = Path.Combine(app, "bin", "SIMonitor.exe");
+            Func<bool> EngineRuns = () => ProcessesOf(engine).Count > 0;
+            MakeProgram(engine, "started.txt", 60000);
+            TestEnvironment.SetAppPath(app);
+            AddServerWithChecks();
+            frmMain form = OpenConsole();
+            try
+            {
+                Call(form, "tsbControl_Click");
+                WaitFor(() => EngineRuns() && File.Exists(started));
+                Call(form, "tsbControl_Click");
+                WaitFor(() => !EngineRuns());
+
+                Call(form, "tsbControl_Click");
+                WaitFor(EngineRuns);
+                SelectNode(form, "mServers");
+                ((ListView)Field(form, "lvServers")).Items[0].Selected = true;
+                OnDialogs(dialog => Press(dialog, "Yes"));
+                Call(form, "tsbDelete_Click");
+                WaitFor(() => EngineRuns() && File.ReadAllLines(started).Length >= 3);
+                Servers servers = new Servers();
+                servers.Read();
+                Assert.Empty(servers.ServerList);
+            }
+            finally
+            {
+                ProcessesOf(engine).ForEach(p => p.Kill());
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LicencePageShowsTheDemoAndAKeyIsRefused()
+        {
+            TestEnvironment.NewDataFolder();
+            AddServerWithChecks();
+            List<string> messages = OnDialogs(dialog => Press(dialog, "OK"));
+            frmMain form = OpenConsole();
+            SelectNode(form, "mLicense");
+            Assert.Equal("DEMO", ((Label)Field(form, "lblKey")).Text);
+            Assert.Equal("DEMO", ((Label)Field(form, "lblKeyDescription")).Text);
+            Assert.Empty(messages);
+
+            Form licence = null;
+            List<string> dialogs = OnDialogs(dialog =>
+            {
+                licence = dialog;
+                ((TextBox)Field(dialog, "tbKey")).Text = "AAAA-BBBB-CCCC-DDDD";
+                Press(dialog, "OK");
+            }, dialog =>
+            {
+                Press(dialog, "OK");
+                licence.BeginInvoke(new MethodInvoker(() => Press(licence, "Cancel")));
+            });
+            Call(form, "button1_Click");
+            Assert.Equal(new[] { "Licence", "Error" }, dialogs);
+            Assert.Equal(string.Empty, SICore.getLicenseKey());
+            Assert.Equal("DEMO", ((Label)Field(form, "lblKey")).Text);
             form.Dispose();
         }
     }

@@ -341,8 +341,13 @@ namespace ServerInspector.Tests
         {
             TestEnvironment.NewDataFolder();
             AddServerWithChecks();
+            // With no key and no demo the code shows its demo-expired message at start only
+            // when more than the one server is configured.
             List<string> messages = OnDialogs(dialog => Press(dialog, "OK"));
-            frmMain form = OpenConsole();
+            frmMain form = new frmMain();
+            form.Show();
+            Application.DoEvents();
+            Timers.ForEach(t => t.Stop());
             SelectNode(form, "mLicense");
             Assert.Equal("DEMO", ((Label)Field(form, "lblKey")).Text);
             Assert.Equal("DEMO", ((Label)Field(form, "lblKeyDescription")).Text);
@@ -363,6 +368,180 @@ namespace ServerInspector.Tests
             Assert.Equal(new[] { "Licence", "Error" }, dialogs);
             Assert.Equal(string.Empty, SICore.getLicenseKey());
             Assert.Equal("DEMO", ((Label)Field(form, "lblKey")).Text);
+            form.Dispose();
+        }
+    
+
+        [Fact]
+        public void ConfigurationFolderIsSavedAsAndOpened()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            Server server = AddServerWithChecks();
+            string saved = Path.Combine(data, "saved");
+            string empty = Path.Combine(data, "empty");
+            Directory.CreateDirectory(saved);
+            Directory.CreateDirectory(empty);
+            frmMain form = OpenConsole();
+            FolderBrowserDialog folders = (FolderBrowserDialog)Field(form, "fdConfig");
+
+            folders.SelectedPath = saved;
+            OnDialogs(dialog => Press(dialog, "OK"));
+            Call(form, "tsiSave_Click");
+            File.Delete(Path.Combine(data, "config", "Servers.ini"));
+            Servers servers = new Servers();
+            servers.Read();
+            Assert.Equal(server.Id, ((Server)Assert.Single(servers.ServerList)).Id);
+            Assert.Equal(2, ((Server)servers.ServerList[0]).Resources.Count);
+
+            folders.SelectedPath = empty;
+            OnDialogs(dialog => Press(dialog, "OK"));
+            Call(form, "tsiOpen_Click");
+            servers.Read();
+            Assert.Empty(servers.ServerList);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ConfigurationIsExported()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            AddServerWithChecks();
+            new Config().Write();
+            Directory.CreateDirectory(Path.Combine(data, "config", "MessageTemplates"));
+            File.WriteAllText(Path.Combine(data, "config", "MessageTemplates", "SMSBody.txt"), "[STATUS]");
+            string backup = Path.Combine(data, "backup");
+            Directory.CreateDirectory(backup);
+            frmMain form = OpenConsole();
+            ((FolderBrowserDialog)Field(form, "fdExport")).SelectedPath = backup;
+            List<string> dialogs = OnDialogs(dialog => Press(dialog, "OK"), dialog => Press(dialog, "OK"));
+            Call(form, "saveConfigurationToolStripMenuItem_Click");
+            Assert.Equal("Information", dialogs[1]);
+            foreach (string file in new[] { "Servers.ini", "Ressources.ini", "ServerInspector.ini" })
+                Assert.Equal(File.ReadAllText(Path.Combine(data, "config", file)), File.ReadAllText(Path.Combine(backup, file)));
+            Assert.Equal("[STATUS]", File.ReadAllText(Path.Combine(backup, "MessageTemplates", "SMSBody.txt")));
+            form.Dispose();
+        }
+    
+
+        /// <summary>
+        /// Runs a job of Drive in a program of its own: the import restarts the console's
+        /// process, and the log's Jet connection can end it from its finalizer without the
+        /// console's App.config.
+        /// </summary>
+        private static string RunDriver(string job, string argument)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string exe = Path.Combine(dir, "ConsoleDriver.exe");
+            CompilerParameters options = new CompilerParameters(new[] { "System.Windows.Forms.dll", Path.Combine(dir, "ServerInspector.Tests.dll") })
+            {
+                GenerateExecutable = true,
+                OutputAssembly = exe
+            };
+            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
+                "class D { [System.STAThread] static void Main(string[] a) { ServerInspector.Tests.ConsoleTests.Drive(a[0], a[1]); } }");
+            Assert.Empty(compiled.Errors);
+            File.Copy(Path.Combine(dir, "ServerInspector.exe.config"), exe + ".config", true);
+            Process driver = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + job + " \"" + argument + "\"") { UseShellExecute = false });
+            Assert.True(driver.WaitForExit(60000));
+            string done = Path.Combine(SICore.GetLocalApplicationDataDirectory(), "driver.txt");
+            WaitFor(() => File.Exists(done) && File.ReadAllText(done).Contains("end"));
+            return File.ReadAllText(done);
+        }
+
+        public static void Drive(string job, string argument)
+        {
+            string done = Path.Combine(SICore.GetLocalApplicationDataDirectory(), "driver.txt");
+            if (File.Exists(done))
+            {
+                File.AppendAllText(done, "restarted end");
+                return;
+            }
+            File.WriteAllText(done, "");
+            frmMain form = OpenConsole();
+            if (job == "import")
+            {
+                ((FolderBrowserDialog)Field(form, "fdExport")).SelectedPath = argument;
+                OnDialogs(dialog => Press(dialog, "OK"), dialog => Press(dialog, "OK"));
+                Call(form, "importConfigurationToolStripMenuItem_Click");
+                return;
+            }
+
+            SelectNode(form, "mLog");
+            OnDialogs(dialog => Press(dialog, "Yes"));
+            Call(form, "tsbLogClear_Click");
+            foreach (string export in new[] { "PDF", "Text" })
+            {
+                ((SaveFileDialog)Field(form, export == "PDF" ? "savePDFDlg" : "saveTXTLog")).FileName = argument + "." + export;
+                OnDialogs(dialog => Press(dialog, "Save"));
+                try
+                {
+                    Call(form, "tsbLogExport" + export + "_Click");
+                }
+                catch (Exception ex)
+                {
+                    File.AppendAllText(done, export + ": " + ex.GetType().Name + "\n");
+                }
+            }
+            form.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            File.AppendAllText(done, "end");
+        }
+
+        [Fact]
+        public void ConfigurationIsImportedAndTheConsoleRestarted()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            AddServerWithChecks();
+            string backup = Path.Combine(data, "backup");
+            Directory.CreateDirectory(Path.Combine(backup, "MessageTemplates"));
+            File.WriteAllText(Path.Combine(backup, "MessageTemplates", "SMSBody.txt"), "[STATUS]");
+            foreach (string file in new[] { "Servers.ini", "Ressources.ini" })
+                File.Move(Path.Combine(data, "config", file), Path.Combine(backup, file));
+
+            Assert.Contains("restarted", RunDriver("import", backup));
+            Servers servers = new Servers();
+            servers.Read();
+            Assert.Equal(2, ((Server)Assert.Single(servers.ServerList)).Resources.Count);
+            Assert.Equal("[STATUS]", File.ReadAllText(Path.Combine(data, "config", "MessageTemplates", "SMSBody.txt")));
+        }
+
+        [Fact]
+        public void TextLogIsFollowedToItsJetDatabase()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            new IniReader(SICore.getServerInspectorConfigFile()).Write("General", "Logging", "1");
+            string export = Path.Combine(data, "log");
+
+            string result = RunDriver("log", export);
+            Assert.Contains("PDF: NotImplementedException", result);
+            Assert.Contains("Text: NotImplementedException", result);
+            Assert.True(File.Exists(export + ".PDF"));
+            string debugLog = File.ReadAllText(Path.Combine(data, "debug.log"));
+            Assert.Contains("ShowLog", debugLog);
+            Assert.Contains("ClearLog", debugLog);
+        }
+    
+
+        [Fact]
+        public void VersionPageHelpServicesConsoleAndReportWizardAreOpened()
+        {
+            string data = TestEnvironment.NewDataFolder();
+            string app = Path.Combine(data, "app");
+            MakeProgram(Path.Combine(app, "report wizard", "ReportWizard.exe"), "started.txt", 0);
+            TestEnvironment.SetAppPath(app);
+            frmMain form = OpenConsole();
+
+            SelectNode(form, "mVersion");
+            Assert.True(((Control)Field(form, "tabVersion")).Visible);
+            Assert.Equal("Version: 3.3.4", ((Label)Field(form, "lblVersion")).Text);
+            // No help file ships and the services console has no host here: the console reports
+            // the file as not found, as Windows would, and runs on.
+            Assert.Throws<System.ComponentModel.Win32Exception>(() => Call(form, "tsbShowMainHelp_Click"));
+            Assert.Throws<System.ComponentModel.Win32Exception>(() => Call(form, "lblHome_ConfigureEnngine_Click"));
+
+            Call(form, "tsbReportWizard_Click");
+            WaitFor(() => File.Exists(Path.Combine(app, "report wizard", "started.txt")));
             form.Dispose();
         }
     }

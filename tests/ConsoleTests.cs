@@ -64,7 +64,7 @@ namespace ServerInspector.Tests
             timer.Tick += (sender, e) =>
             {
                 // Mono marks a form once it is shown, after its Load handler.
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible &&
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && !(f is frmMain) && f.Visible &&
                     (bool)typeof(Form).GetField("shown_raised", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 if (dialog == null)
                     return;

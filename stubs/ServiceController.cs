@@ -60,7 +60,7 @@ namespace ServerInspector
         {
             if (Status == ServiceControllerStatus.Running)
                 throw new InvalidOperationException("The service is already running.");
-            ProcessStartInfo info = new ProcessStartInfo(SICore.getBasePath() + "bin\\" + EngineProcess + ".exe");
+            ProcessStartInfo info = new ProcessStartInfo((SICore.getBasePath() + "bin\\" + EngineProcess + ".exe").Replace('\\', System.IO.Path.DirectorySeparatorChar));
             info.UseShellExecute = false;
             Process.Start(info);
         }

@@ -114,16 +114,20 @@ namespace ServerInspector.Tests
         }
 
         /// <summary>
-        /// A managed program at the given path of a test install folder that appends a line to
-        /// the file beside it named by marker each time it starts, then runs for the given time.
+        /// A managed program at the given path of a test install folder, beside a copy of the core
+        /// library it uses as the suite's programs do: each time it starts it appends the install
+        /// folder to the file beside it named by marker, then runs for the given time.
         /// </summary>
         private static void MakeProgram(string path, string marker, int milliseconds)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            CompilerParameters options = new CompilerParameters { GenerateExecutable = true, OutputAssembly = path };
+            string dir = Path.GetDirectoryName(path);
+            Directory.CreateDirectory(dir);
+            string core = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerInspectorCore.dll");
+            File.Copy(core, Path.Combine(dir, "ServerInspectorCore.dll"), true);
+            CompilerParameters options = new CompilerParameters(new[] { core }) { GenerateExecutable = true, OutputAssembly = path };
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
-                "class P { static void Main() { System.IO.File.AppendAllText(@\"" + Path.Combine(Path.GetDirectoryName(path), marker) +
-                "\", \"started\\n\"); System.Threading.Thread.Sleep(" + milliseconds + "); } }");
+                "class P { static void Main() { System.IO.File.AppendAllText(@\"" + Path.Combine(dir, marker) +
+                "\", ServerInspector.SICore.getBasePath() + \"\\n\"); System.Threading.Thread.Sleep(" + milliseconds + "); } }");
             Assert.Empty(compiled.Errors);
         }
 

@@ -83,7 +83,7 @@ namespace StartManager
 
         static void Main(string[] args)
         {
-            Process.Start(getBasePath() + @"\bin\ServerInspector.exe");
+            Process.Start((getBasePath() + @"\bin\ServerInspector.exe").Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
     }
 }

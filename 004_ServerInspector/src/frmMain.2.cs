@@ -718,7 +718,7 @@ namespace ServerInspector
         /// </summary>
         private void RunReportWizard()
         {
-            Process.Start(SICore.getBasePath() + @"report wizard\ReportWizard.exe");
+            Process.Start((SICore.getBasePath() + @"report wizard\ReportWizard.exe").Replace('\\', Path.DirectorySeparatorChar));
         }
 
         #endregion

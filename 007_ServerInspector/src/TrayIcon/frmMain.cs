@@ -277,7 +277,7 @@ namespace TrayIcon
 				// product's base path.
 				processinfo.UseShellExecute = false;
 				processinfo.CreateNoWindow = true;
-				processinfo.FileName = ServerInspector.SICore.getBasePath() + @"bin\ServerInspector.exe";
+				processinfo.FileName = (ServerInspector.SICore.getBasePath() + @"bin\ServerInspector.exe").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				process.StartInfo = processinfo;
 				process.Start();
 			}
@@ -295,7 +295,7 @@ namespace TrayIcon
 				ProcessStartInfo processinfo = new ProcessStartInfo();
 				processinfo.UseShellExecute = false;
 				processinfo.CreateNoWindow = true;
-				processinfo.FileName = ServerInspector.SICore.getBasePath() + @"bin\ServerInspector.exe";
+				processinfo.FileName = (ServerInspector.SICore.getBasePath() + @"bin\ServerInspector.exe").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				process.StartInfo = processinfo;
 				process.Start();
 			}

@@ -12,6 +12,8 @@ using Xunit;
 
 namespace ServerInspector.Tests
 {
+    using frmMain = TrayIcon.frmMain;
+
     /// <summary>
     /// The tray icon's jobs through frmMain's own handlers (needs a display: the tests run under
     /// xvfb-run), and the tray program itself. The load handler is only run in TrayIcon.exe: the

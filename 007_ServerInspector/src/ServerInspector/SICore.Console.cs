@@ -155,7 +155,7 @@ namespace ServerInspector
                     using (MySqlConnection connection = new MySqlConnection("Server=" + config.MySqlServerHost + ";Database=serverinspector;Uid=" +
                         config.MySqlServerUserName + ";Pwd=" + config.MySqlServerPassword + ";"))
                     {
-                        MySqlCommand command = new MySqlCommand("DELETE FROM checks WHERE ResourceID = @ResourceID", connection);
+                        MySqlCommand command = new MySqlCommand("DELETE FROM Checks WHERE ResourceID = @ResourceID", connection);
                         command.Parameters.AddWithValue("@ResourceID", resourceId);
                         connection.Open();
                         command.ExecuteNonQuery();

@@ -2234,7 +2234,7 @@ namespace ServerInspector
                                     }
 
                                     //Read Actions
-                                    for (int j = 0; j < 10; j++)
+                                    for (int j = 0; j < 11; j++)
                                     {
                                         try
                                         {

@@ -2,7 +2,8 @@
 // which has no host here. It stands in the caller's namespace, so it takes the place of the
 // framework class by name lookup: compiled with TRAYICON into the tray, without into the
 // console. The monitoring engine service, by its service name or its display name, is the
-// bin\SIMonitor.exe process: Running while it runs, Start launches it, Stop ends it.
+// bin\SIMonitor.exe process of the install folder: Running while it runs, Start launches it,
+// Stop ends it.
 using System;
 using System.Diagnostics;
 using System.ServiceProcess;
@@ -18,9 +19,14 @@ namespace ServerInspector
     {
         private const string EngineProcess = "SIMonitor";
 
+        private static string EnginePath()
+        {
+            return (SICore.getBasePath() + "bin\\" + EngineProcess + ".exe").Replace('\\', System.IO.Path.DirectorySeparatorChar);
+        }
+
         /// <summary>
         /// The engine's processes; under Mono a program runs as "mono", so its command line
-        /// tells which one it is.
+        /// tells which one it is (the engine of this install folder).
         /// </summary>
         private static Process[] EngineProcesses()
         {
@@ -30,7 +36,7 @@ namespace ServerInspector
                 try
                 {
                     if (process.ProcessName.StartsWith("mono") &&
-                        System.IO.File.ReadAllText("/proc/" + process.Id + "/cmdline").ToLower().Contains(EngineProcess.ToLower() + ".exe"))
+                        System.IO.File.ReadAllText("/proc/" + process.Id + "/cmdline").ToLower().Contains(EnginePath().ToLower()))
                         found.Add(process);
                 }
                 catch (Exception)
@@ -60,7 +66,7 @@ namespace ServerInspector
         {
             if (Status == ServiceControllerStatus.Running)
                 throw new InvalidOperationException("The service is already running.");
-            ProcessStartInfo info = new ProcessStartInfo((SICore.getBasePath() + "bin\\" + EngineProcess + ".exe").Replace('\\', System.IO.Path.DirectorySeparatorChar));
+            ProcessStartInfo info = new ProcessStartInfo(EnginePath());
             info.UseShellExecute = false;
             Process.Start(info);
         }

@@ -88,8 +88,9 @@ namespace ServerInspector
             if (this.lvActions.SelectedItems.Count > 0)
             {
                 // Hiding the form and pumping messages first makes it disappear from the screen
-                // before the modal editor opens. The form is not closed here, because the caller
-                // reads zzz afterwards.
+                // before the modal editor opens. It is closed once the editor is done (a modal form
+                // ended by hiding leaves the other windows disabled under Mono); the caller reads
+                // zzz afterwards.
                 base.Hide();
                 Application.DoEvents();
                 // The editor is chosen by the item's position, not by its Tag. Reordering the
@@ -136,6 +137,7 @@ namespace ServerInspector
                     url.ShowDialog();
                     this.zzz = url.ActionObj;
                 }
+                base.Close();
             }
         }
 

@@ -417,9 +417,10 @@ namespace ServerInspector
 				frmNewRes.ShowDialog();
 				RestartEngine = frmNewRes.RestartEngine;
 
-				// This hides the form rather than closing it. DoEvents pumps pending window
-				// messages so the hide takes effect before control returns.
-				this.Hide();
+				// This closes the form (a modal form ended by hiding leaves the console's window
+				// disabled under Mono). DoEvents pumps pending window messages so the close takes
+				// effect before control returns.
+				this.Close();
 				Application.DoEvents();
 			}
 		}

@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a event log action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of an event log action.
     /// </summary>
-    public class frmActionEventLog : Form
+    public class frmActionEventLog : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionEventLog() : base(typeof(Action_EventLog))
+        {
+        }
     }
 }

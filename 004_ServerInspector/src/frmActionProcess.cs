@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a program action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of a program action.
     /// </summary>
-    public class frmActionProcess : Form
+    public class frmActionProcess : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionProcess() : base(typeof(Action_Process))
+        {
+        }
     }
 }

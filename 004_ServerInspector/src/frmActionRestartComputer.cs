@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a shutdown or restart action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of a computer action (shut down or restart).
     /// </summary>
-    public class frmActionRestartComputer : Form
+    public class frmActionRestartComputer : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionRestartComputer() : base(typeof(Action_Computer))
+        {
+        }
     }
 }

@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a script action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of a script action.
     /// </summary>
-    public class frmActionScript : Form
+    public class frmActionScript : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionScript() : base(typeof(Action_Script))
+        {
+        }
     }
 }

@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a service action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of a service action.
     /// </summary>
-    public class frmActionService : Form
+    public class frmActionService : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionService() : base(typeof(Action_Service))
+        {
+        }
     }
 }

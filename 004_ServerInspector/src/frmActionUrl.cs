@@ -1,14 +1,12 @@
-using System.Windows.Forms;
-
 namespace ServerInspector
 {
     /// <summary>
-    /// The editor of a URL action: a placeholder with the members frmAction uses, so the
-    /// console builds; the editor is still to be written.
+    /// The editor of a URL action.
     /// </summary>
-    public class frmActionUrl : Form
+    public class frmActionUrl : frmActionEditor
     {
-        public bool isEdit;
-        public object ActionObj;
+        public frmActionUrl() : base(typeof(Action_Url))
+        {
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace ServerInspector.Tests
     /// handlers are called as the menus and buttons call them, and the dialogs they open are
     /// filled in and closed from a timer of the window's thread.
     /// </summary>
-    public class ConsoleTests
+    public partial class ConsoleTests
     {
         private static object Field(object form, string name)
         {

@@ -2,9 +2,11 @@
 // Only the members the suite calls; the parsing and writing is handed on to the ini-parser
 // package. Sections and keys are found without regard to case, a missing file reads as empty,
 // and every call re-reads or re-writes the file under one lock, so the check threads of the
-// engine can write the status file at the same time.
+// engine can write the status file at the same time. A file is parsed again only when it has
+// changed on disk since it was last read.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using IniParser.Model;
 using IniParser.Parser;
@@ -14,6 +16,7 @@ namespace Org.Mentalis.Files
     public class IniReader
     {
         private static readonly object FileLock = new object();
+        private static readonly Dictionary<string, KeyValuePair<DateTime, IniData>> Parsed = new Dictionary<string, KeyValuePair<DateTime, IniData>>();
         private readonly string m_Filename;
 
         public IniReader(string file)
@@ -31,13 +34,21 @@ namespace Org.Mentalis.Files
             parser.Configuration.AllowDuplicateSections = true;
             parser.Configuration.SkipInvalidLines = true;
             parser.Configuration.AssigmentSpacer = string.Empty;
-            if (!File.Exists(m_Filename))
+            FileInfo file = new FileInfo(m_Filename);
+            if (!file.Exists)
                 return new IniDataCaseInsensitive { Configuration = parser.Configuration };
-            return parser.Parse(File.ReadAllText(m_Filename));
+            KeyValuePair<DateTime, IniData> parsed;
+            if (Parsed.TryGetValue(file.FullName, out parsed) && parsed.Key == file.LastWriteTimeUtc)
+                return parsed.Value;
+            IniData data = parser.Parse(File.ReadAllText(m_Filename));
+            Parsed[file.FullName] = new KeyValuePair<DateTime, IniData>(file.LastWriteTimeUtc, data);
+            return data;
         }
 
         private void Save(IniData data)
         {
+            string full = Path.GetFullPath(m_Filename);
+            Parsed.Remove(full);
             string dir = Path.GetDirectoryName(Path.GetFullPath(m_Filename));
             Directory.CreateDirectory(dir);
             string temp = m_Filename + "." + Guid.NewGuid().ToString("N") + ".tmp";
@@ -46,6 +57,7 @@ namespace Org.Mentalis.Files
                 File.Replace(temp, m_Filename, null);
             else
                 File.Move(temp, m_Filename);
+            Parsed[full] = new KeyValuePair<DateTime, IniData>(File.GetLastWriteTimeUtc(full), data);
         }
 
         public string ReadString(string section, string key, string defVal)

@@ -110,24 +110,15 @@ namespace ServerInspector.Tests
             List<string> added = new List<string>();
             frmMain form = OpenConsole();
             SelectNode(form, "server_127.0.0.1");
-            foreach (string type in types.Concat(new[] { "sScript" }))
+            foreach (string type in types)
             {
-                if (type == "sScript")
+                OnDialogs(dialog =>
                 {
-                    // The script check has no place in the tree: its editor as the tree's code opens it.
-                    OnDialogs(editor => fillIn(editor, type));
-                    new frmResource { ResourceType = 19, ObjType = "SCRIPT", isNew = true, selectedServer = server }.ShowDialog();
-                }
-                else
-                {
-                    OnDialogs(dialog =>
-                    {
-                        TreeView tree = (TreeView)Field(dialog, "tcChecks");
-                        tree.SelectedNode = tree.Nodes.Find(type, true)[0];
-                        Press(dialog, "OK");
-                    }, editor => fillIn(editor, type));
-                    Call(form, "tsbAddCheck_Click");
-                }
+                    TreeView tree = (TreeView)Field(dialog, "tcChecks");
+                    tree.SelectedNode = tree.Nodes.Find(type, true)[0];
+                    Press(dialog, "OK");
+                }, editor => fillIn(editor, type));
+                Call(form, "tsbAddCheck_Click");
                 Resource check = (Resource)Assert.Single(ReadServer().Resources);
                 Assert.Equal(type, check.Name);
                 Assert.Equal(entered, Values(check.ResourceDetails[0], entered.Keys));

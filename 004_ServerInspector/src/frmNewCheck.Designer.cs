@@ -89,9 +89,11 @@ namespace ServerInspector
             treeNode26});
             System.Windows.Forms.TreeNode treeNode28 = new System.Windows.Forms.TreeNode("ISDN Controllers");
             System.Windows.Forms.TreeNode treeNode29 = new System.Windows.Forms.TreeNode("USB temperature/humidity sensor");
+            System.Windows.Forms.TreeNode treeNode31 = new System.Windows.Forms.TreeNode("Script");
             System.Windows.Forms.TreeNode treeNode30 = new System.Windows.Forms.TreeNode("Misc", new System.Windows.Forms.TreeNode[] {
             treeNode28,
-            treeNode29});
+            treeNode29,
+            treeNode31});
             this.lblTypeOfCheck = new System.Windows.Forms.Label();
             this.tcChecks = new System.Windows.Forms.TreeView();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -202,6 +204,9 @@ namespace ServerInspector
             treeNode29.Name = "sUSBSensor";
             treeNode29.Tag = "26";
             treeNode29.Text = "USB temperature/humidity sensor";
+            treeNode31.Name = "sScript";
+            treeNode31.Tag = "19";
+            treeNode31.Text = "Script";
             treeNode30.Name = "mMisc";
             treeNode30.Tag = "103";
             treeNode30.Text = "Misc";

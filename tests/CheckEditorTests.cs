@@ -125,7 +125,7 @@ namespace ServerInspector.Tests
                 if (engine.ContainsKey(type))
                     Assert.Equal("OK", EngineRun.Pass(check, engine[type]).Status);
                 added.Add(check.ObjectType.ToString());
-                // Each check is taken out again: the INI reader parses the whole file for every key.
+                // Each check is taken out again, so the server holds one check at a time.
                 new Servers().RemoveResource(check.Id.ToString());
             }
             Assert.True(form.Enabled);

@@ -26,7 +26,8 @@ namespace ServerInspector
 
         /// <summary>
         /// The engine's processes; under Mono a program runs as "mono", so its command line
-        /// tells which one it is (the engine of this install folder).
+        /// tells which one it is: the engine of this install folder, or one started by a path
+        /// relative to its working folder.
         /// </summary>
         private static Process[] EngineProcesses()
         {
@@ -35,9 +36,18 @@ namespace ServerInspector
             {
                 try
                 {
-                    if (process.ProcessName.StartsWith("mono") &&
-                        System.IO.File.ReadAllText("/proc/" + process.Id + "/cmdline").ToLower().Contains(EnginePath().ToLower()))
-                        found.Add(process);
+                    if (!process.ProcessName.StartsWith("mono"))
+                        continue;
+                    foreach (string argument in System.IO.File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0'))
+                    {
+                        string program = argument.Replace('\\', '/');
+                        if (System.IO.Path.GetFileName(program).ToLower() == EngineProcess.ToLower() + ".exe" &&
+                            (!System.IO.Path.IsPathRooted(program) || program.ToLower() == EnginePath().ToLower()))
+                        {
+                            found.Add(process);
+                            break;
+                        }
+                    }
                 }
                 catch (Exception)
                 {

@@ -64,17 +64,8 @@ namespace ServerInspector
         /// </summary>
         public static void CopyDirectory(string source, string target, bool overwrite)
         {
-            if (!Directory.Exists(source))
-                return;
-            Directory.CreateDirectory(target);
-            foreach (string file in Directory.GetFiles(source))
-            {
-                File.Copy(file, Path.Combine(target, Path.GetFileName(file)), overwrite);
-            }
-            foreach (string dir in Directory.GetDirectories(source))
-            {
-                CopyDirectory(dir, Path.Combine(target, Path.GetFileName(dir)), overwrite);
-            }
+            if (Directory.Exists(source))
+                CopyFolder(new DirectoryInfo(source), new DirectoryInfo(target), overwrite);
         }
 
         /// <summary>
@@ -112,19 +103,7 @@ namespace ServerInspector
         /// </summary>
         public static bool CheckMySQLConnection(string host, string username, string password)
         {
-            try
-            {
-                using (MySqlConnection connection = new MySqlConnection("Server=" + host + ";Uid=" + username + ";Pwd=" + password + ";"))
-                {
-                    connection.Open();
-                }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                WriteDebugLog("CheckMySQLConnection - ", ex);
-                return false;
-            }
+            return new Log().CheckMySqlConnection(host, username, password);
         }
 
         /// <summary>

@@ -318,14 +318,19 @@ namespace ServerInspector
         /// </summary>
         public static void CopyAll(DirectoryInfo source, DirectoryInfo target)
         {
+            CopyFolder(source, target, true);
+        }
+
+        private static void CopyFolder(DirectoryInfo source, DirectoryInfo target, bool overwrite)
+        {
             Directory.CreateDirectory(target.FullName);
             foreach (FileInfo file in source.GetFiles())
             {
-                file.CopyTo(Path.Combine(target.FullName, file.Name), true);
+                file.CopyTo(Path.Combine(target.FullName, file.Name), overwrite);
             }
             foreach (DirectoryInfo dir in source.GetDirectories())
             {
-                CopyAll(dir, target.CreateSubdirectory(dir.Name));
+                CopyFolder(dir, target.CreateSubdirectory(dir.Name), overwrite);
             }
         }
 
@@ -367,21 +372,9 @@ namespace ServerInspector
                 }
                 return names;
             }
-            ConnectionOptions options = new ConnectionOptions();
-            if (username != string.Empty)
+            foreach (ManagementObject process in QueryWmi(host, username, password, domain, "SELECT Name FROM Win32_Process"))
             {
-                options.Username = username;
-                options.Password = password;
-                options.Authority = "ntlmdomain:" + domain;
-            }
-            ManagementScope scope = new ManagementScope("\\\\" + host + "\\root\\CIMV2", options);
-            scope.Connect();
-            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, new ObjectQuery("SELECT Name FROM Win32_Process")))
-            {
-                foreach (ManagementObject process in searcher.Get())
-                {
-                    names.Add(process["Name"].ToString());
-                }
+                names.Add(process["Name"].ToString());
             }
             return names;
         }

@@ -127,6 +127,27 @@ namespace ServerInspector.Tests
         }
 
         [Fact]
+        public void ProcessCheckTellsARunningFromAMissingProgramWhileOthersStartAndEnd()
+        {
+            TestEnvironment.NewDataFolder();
+            Func<Server, Resource, Servers, Action> monitor = (s, r, all) => new Process_Monitoring(s, r, s.Host, ref all).Check;
+            // Four loops start and end short-lived processes all the time, as a busy machine does.
+            Process churn = Process.Start(new ProcessStartInfo("/bin/bash", "-c \"for i in 1 2 3 4; do while :; do /bin/true; done & done; wait\"") { UseShellExecute = false });
+            try
+            {
+                for (int pass = 0; pass < 10; pass++)
+                    Assert.Equal("Error", Status(Resource.ResourceType.rtProcess, new ResourceProcess { ProcessName = "absent.exe", Instances = "1" }, monitor));
+                Assert.Equal("OK", Status(Resource.ResourceType.rtProcess, new ResourceProcess { ProcessName = "bash.exe", Instances = "1" }, monitor));
+            }
+            finally
+            {
+                // With its loops ended the shell's wait returns.
+                Process.Start("pkill", "-P " + churn.Id).WaitForExit();
+                churn.WaitForExit();
+            }
+        }
+
+        [Fact]
         public void EventLogCheckMatchesEachFilterAndItsIgnoreList()
         {
             string data = TestEnvironment.NewDataFolder();

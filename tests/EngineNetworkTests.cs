@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using SIMonitor;
 using Xunit;
@@ -51,6 +52,36 @@ namespace ServerInspector.Tests
                 Assert.Equal("Error", HttpStatus(web, new ResourceHTTP { CheckContainsString = true, StringContains = true, CheckString = "absent" }));
                 Assert.Equal("OK", HttpStatus(web, new ResourceHTTP { CheckContainsString = true, StringNotContains = true, CheckString = "absent" }));
                 Assert.Equal("Error", HttpStatus(web, new ResourceHTTP { CheckContainsString = true, StringNotContains = true, CheckString = "world" }));
+            }
+        }
+
+        [Fact]
+        public void HttpChecksOfOneServerKeepGettingAnswers()
+        {
+            TestEnvironment.NewDataFolder();
+            int missing = 0;
+            using (HttpListener web = EngineRun.Web(context =>
+            {
+                // With its length given the answer keeps the connection open for the next request.
+                byte[] page = Encoding.ASCII.GetBytes("<html>up</html>");
+                if (context.Request.Url.AbsolutePath == "/missing")
+                {
+                    missing++;
+                    context.Response.StatusCode = 404;
+                }
+                context.Response.ContentLength64 = page.Length;
+                context.Response.OutputStream.Write(page, 0, page.Length);
+                context.Response.Close();
+            }))
+            {
+                for (int pass = 0; pass < 3; pass++)
+                    Assert.Equal("OK", HttpStatus(web, new ResourceHTTP { CheckAvailability = true }));
+                Resource check = EngineRun.Check(Resource.ResourceType.rtHTTP, new ResourceHTTP { URL = EngineRun.Url(web) + "missing", HttpTimeout = "10", CheckAvailability = true });
+                EngineRun.Configure(check);
+                Assert.Equal("Error", EngineRun.Pass(check, Http).Status);
+                Assert.Equal("Error", EngineRun.Pass(check, Http).Status);
+                Assert.Equal(2, missing);
+                Assert.Equal("OK", HttpStatus(web, new ResourceHTTP { CheckAvailability = true }));
             }
         }
 
@@ -159,6 +190,18 @@ namespace ServerInspector.Tests
                 Assert.Equal("Error", status(1));
                 Assert.Equal("OK", status(6));
             }
+        }
+
+        [Fact]
+        public void NtpCheckWithoutAnAnswerIsAnErrorThatAlerts()
+        {
+            TestEnvironment.NewDataFolder();
+            Func<Server, Resource, Servers, Action> monitor = (s, r, all) => new NTP_Monitoring(s, r, s.Host, ref all).Check;
+            // Nothing listens on port 123 of 127.0.0.2.
+            Resource check = EngineRun.Check(Resource.ResourceType.rtNTP, new ResourceNTP { NTPServer = "127.0.0.2", TimeZone = "UTC", DifferenceMinutes = 1 });
+            EngineRun.Configure(check);
+            Assert.Equal("Error", EngineRun.Pass(check, monitor).Status);
+            Assert.Equal(2, EngineRun.Pass(check, monitor).Alerts);
         }
 
         /// <summary>Needs Debian's snmpd on 127.0.0.1:161 with the community public (.ci/run).</summary>

@@ -85,6 +85,7 @@ namespace SIMonitor
                         }
                     }
                     while (count > 0); // any more data to read?
+                    response.Close();
 
                     // These checks are not exclusive. Any enabled check that passes sets RetValue
                     // to true, and none sets it back to false.
@@ -148,6 +149,8 @@ namespace SIMonitor
             catch (Exception RetExc)
             {
                 SICore.WriteDebugLog("IsHTTPOk (" + HTTP.URL + ") - ", RetExc);
+                // A failed request's response (a 404, say) holds its connection until closed.
+                (RetExc as System.Net.WebException)?.Response?.Close();
                 RetValue = false;
 
             }

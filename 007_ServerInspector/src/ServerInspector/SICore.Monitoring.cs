@@ -226,30 +226,38 @@ namespace ServerInspector
         /// Compares a host's clock with an NTP server's: the NTP time (UTC) is moved into the
         /// host's zone ("UTC +1"; an hour more with daylight saving while it is in force here),
         /// and the two may differ by the allowed minutes and seconds. serverTime gets the host's
-        /// time.
+        /// time. False, written to the debug log, when the NTP server or the host does not answer.
         /// </summary>
         public static bool IsNTPOK(string ntpServer, string host, string username, string password, string domain, bool daylightSaving, string timeZone, int diffMinutes, int diffSeconds, ref DateTime serverTime)
         {
-            DateTime ntpTime = GetNtpTime(ntpServer);
-            serverTime = DateTime.Now;
-            if (!IsLocalHost(host))
+            try
             {
-                foreach (ManagementObject os in QueryWmi(host, username, password, domain, "SELECT LocalDateTime FROM Win32_OperatingSystem"))
-                    serverTime = DateTime.ParseExact(os["LocalDateTime"].ToString().Substring(0, 14), "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+                DateTime ntpTime = GetNtpTime(ntpServer);
+                serverTime = DateTime.Now;
+                if (!IsLocalHost(host))
+                {
+                    foreach (ManagementObject os in QueryWmi(host, username, password, domain, "SELECT LocalDateTime FROM Win32_OperatingSystem"))
+                        serverTime = DateTime.ParseExact(os["LocalDateTime"].ToString().Substring(0, 14), "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+                }
+                string zone = timeZone.ToUpper().Replace("UTC", "").Replace("GMT", "").Replace(" ", "");
+                TimeSpan offset = TimeSpan.Zero;
+                if (zone != string.Empty)
+                {
+                    string[] parts = zone.TrimStart('+', '-').Split(':');
+                    offset = new TimeSpan(Convert.ToInt32(parts[0]), parts.Length > 1 ? Convert.ToInt32(parts[1]) : 0, 0);
+                    if (zone.StartsWith("-"))
+                        offset = offset.Negate();
+                }
+                if (daylightSaving && TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now))
+                    offset = offset.Add(TimeSpan.FromHours(1));
+                double difference = Math.Abs((serverTime - ntpTime.Add(offset)).TotalSeconds);
+                return difference <= diffMinutes * 60 + diffSeconds;
             }
-            string zone = timeZone.ToUpper().Replace("UTC", "").Replace("GMT", "").Replace(" ", "");
-            TimeSpan offset = TimeSpan.Zero;
-            if (zone != string.Empty)
+            catch (Exception ex)
             {
-                string[] parts = zone.TrimStart('+', '-').Split(':');
-                offset = new TimeSpan(Convert.ToInt32(parts[0]), parts.Length > 1 ? Convert.ToInt32(parts[1]) : 0, 0);
-                if (zone.StartsWith("-"))
-                    offset = offset.Negate();
+                WriteDebugLog("IsNTPOK " + ntpServer + " - ", ex);
+                return false;
             }
-            if (daylightSaving && TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now))
-                offset = offset.Add(TimeSpan.FromHours(1));
-            double difference = Math.Abs((serverTime - ntpTime.Add(offset)).TotalSeconds);
-            return difference <= diffMinutes * 60 + diffSeconds;
         }
 
         /// <summary>

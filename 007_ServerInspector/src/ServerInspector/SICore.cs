@@ -368,7 +368,14 @@ namespace ServerInspector
             {
                 foreach (Process process in Process.GetProcesses())
                 {
-                    names.Add(GetProcessFileName(process));
+                    try
+                    {
+                        names.Add(GetProcessFileName(process));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The process ended during the scan.
+                    }
                 }
                 return names;
             }

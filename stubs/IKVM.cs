@@ -5,9 +5,12 @@
 // classes call. The IKVM attributes are plain markers. A Class wraps the .NET type it stands
 // for. AbstractSmRespCommand.hashCode is Java's Object.hashCode (identity), as the command fields
 // are not called here. The annotation base stores each value under its name; a Type or Type[]
-// is stored as Class or Class[], the form the Test interface's methods return.
+// is stored as Class or Class[], the form the Test interface's methods return. A member the
+// attribute does not set gives the default that the annotation type declares for it (Java's
+// "default", here a DefaultValue on the interface method), as the IKVM runtime does.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
 namespace IKVM.Attributes
@@ -97,9 +100,11 @@ namespace ikvm.@internal
     public abstract class AnnotationAttributeBase : Attribute
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        private readonly Type annotationType;
 
         protected AnnotationAttributeBase(Type annotationType)
         {
+            this.annotationType = annotationType;
         }
 
         /// <summary>Name and value pairs after the first two entries (tag and annotation type).</summary>
@@ -111,17 +116,25 @@ namespace ikvm.@internal
 
         protected void setValue(string name, object value)
         {
+            values[name] = ToJava(value);
+        }
+
+        private static object ToJava(object value)
+        {
             if (value is Type type)
-                value = new java.lang.Class(type);
-            else if (value is Type[] types)
-                value = Array.ConvertAll(types, t => new java.lang.Class(t));
-            values[name] = value;
+                return new java.lang.Class(type);
+            if (value is Type[] types)
+                return Array.ConvertAll(types, t => new java.lang.Class(t));
+            return value;
         }
 
         protected object getValue(string name)
         {
             object value;
-            return values.TryGetValue(name, out value) ? value : null;
+            if (values.TryGetValue(name, out value))
+                return value;
+            DefaultValueAttribute declared = (DefaultValueAttribute)Attribute.GetCustomAttribute(annotationType.GetMethod(name), typeof(DefaultValueAttribute));
+            return declared == null ? null : ToJava(declared.Value);
         }
 
         protected bool getBooleanValue(string name)
@@ -163,26 +176,27 @@ namespace org.testng.annotations
 {
     using java.lang;
 
+    /// <summary>TestNG's @Test with the default it declares for each member.</summary>
     public interface Test
     {
-        string[] groups();
-        bool enabled();
-        string[] parameters();
-        string[] dependsOnGroups();
-        string[] dependsOnMethods();
-        long timeOut();
-        int invocationCount();
-        int threadPoolSize();
-        int successPercentage();
-        string dataProvider();
-        Class dataProviderClass();
-        bool alwaysRun();
-        string description();
-        Class[] expectedExceptions();
-        string suiteName();
-        string testName();
-        bool sequential();
-        Class retryAnalyzer();
-        bool skipFailedInvocations();
+        [DefaultValue(new string[0])] string[] groups();
+        [DefaultValue(true)] bool enabled();
+        [DefaultValue(new string[0])] string[] parameters();
+        [DefaultValue(new string[0])] string[] dependsOnGroups();
+        [DefaultValue(new string[0])] string[] dependsOnMethods();
+        [DefaultValue(0L)] long timeOut();
+        [DefaultValue(1)] int invocationCount();
+        [DefaultValue(0)] int threadPoolSize();
+        [DefaultValue(100)] int successPercentage();
+        [DefaultValue("")] string dataProvider();
+        [DefaultValue(typeof(object))] Class dataProviderClass();
+        [DefaultValue(false)] bool alwaysRun();
+        [DefaultValue("")] string description();
+        [DefaultValue(new Type[0])] Class[] expectedExceptions();
+        [DefaultValue("")] string suiteName();
+        [DefaultValue("")] string testName();
+        [DefaultValue(false)] bool sequential();
+        [DefaultValue(typeof(Class))] Class retryAnalyzer();
+        [DefaultValue(false)] bool skipFailedInvocations();
     }
 }

@@ -85,6 +85,40 @@ namespace ServerInspector.Tests
             Check(true, attribute.skipFailedInvocations, test.skipFailedInvocations());
         }
 
+        [Test]
+        private static void Bare()
+        {
+        }
+
+        [Fact]
+        public void ABareTestAttributeGivesTestNGsDefaults()
+        {
+            TestEnvironment.NewDataFolder();
+            MethodInfo bare = typeof(OrgTests).GetMethod(nameof(Bare), BindingFlags.NonPublic | BindingFlags.Static);
+            TestAttribute attribute = (TestAttribute)Attribute.GetCustomAttribute(bare, typeof(TestAttribute));
+            Test test = attribute;
+
+            Check(new string[0], attribute.groups, test.groups());
+            Check(true, attribute.enabled, test.enabled());
+            Check(new string[0], attribute.parameters, test.parameters());
+            Check(new string[0], attribute.dependsOnGroups, test.dependsOnGroups());
+            Check(new string[0], attribute.dependsOnMethods, test.dependsOnMethods());
+            Check(0L, attribute.timeOut, test.timeOut());
+            Check(1, attribute.invocationCount, test.invocationCount());
+            Check(0, attribute.threadPoolSize, test.threadPoolSize());
+            Check(100, attribute.successPercentage, test.successPercentage());
+            Check("", attribute.dataProvider, test.dataProvider());
+            Check(typeof(object), attribute.dataProviderClass, Util.getInstanceTypeFromClass(test.dataProviderClass()));
+            Check(false, attribute.alwaysRun, test.alwaysRun());
+            Check("", attribute.description, test.description());
+            Check(new Type[0], attribute.expectedExceptions, Array.ConvertAll(test.expectedExceptions(), Util.getInstanceTypeFromClass));
+            Check("", attribute.suiteName, test.suiteName());
+            Check("", attribute.testName, test.testName());
+            Check(false, attribute.sequential, test.sequential());
+            Check(typeof(java.lang.Class), attribute.retryAnalyzer, Util.getInstanceTypeFromClass(test.retryAnalyzer()));
+            Check(false, attribute.skipFailedInvocations, test.skipFailedInvocations());
+        }
+
         [Fact]
         public void AnEmptyTypeArrayComesBackEmptyFromTheStoredClasses()
         {

@@ -2,8 +2,10 @@
 // Process.Start(file): Mono 6.8 does not hand a document to the desktop (it throws "Access
 // denied"). A class of the framework's name in the wizard's namespace takes the place of
 // System.Diagnostics.Process by C# name lookup, so the caller stays as it is: a document goes to
-// the desktop's opener (xdg-open), a program with arguments is started as the framework starts it.
+// the desktop's opener (xdg-open), a program with arguments is started as the framework starts it,
+// its quoted path with `\` separators read as this system's path.
 using System.Diagnostics;
+using System.IO;
 
 namespace ReportWizard
 {
@@ -21,7 +23,7 @@ namespace ReportWizard
 
         public static new Process Start(string fileName, string arguments)
         {
-            return Run(new ProcessStartInfo(fileName, arguments));
+            return Run(new ProcessStartInfo(fileName.Trim('"').Replace('\\', Path.DirectorySeparatorChar), arguments));
         }
 
         private static Process Run(ProcessStartInfo info)

@@ -214,6 +214,30 @@ namespace ServerInspector.Tests
             string web = "web-" + run, ping = Resource();
             Check(web, ping, "Ping", "OK", new DateTime(2021, 3, 5, 10, 0, 0));
             Check(web, ping, "Ping", "OK", new DateTime(2021, 3, 5, 10, 30, 0));
+            string summary = Path.Combine(data, "reports", "summary.html");
+            Assert.Equal(summary, RunWizardToSummary(false));
+            Assert.Contains("<h2>" + web + " (Web server)</h2>", File.ReadAllText(summary));
+        }
+
+        /// <summary>Needs Debian's wkhtmltopdf and poppler-utils (.ci/run).</summary>
+        [Fact]
+        public void WizardConvertsTheSummaryToPdf()
+        {
+            string web = "web-" + run, ping = Resource();
+            Check(web, ping, "Ping", "OK", new DateTime(2021, 3, 5, 10, 0, 0));
+            string pdf = Path.Combine(data, "reports", "summary.pdf");
+            Assert.Equal(pdf, RunWizardToSummary(true));
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Process.Start("pdftotext", "\"" + pdf + "\"").WaitForExit();
+            Assert.Contains(web + " (Web server)", File.ReadAllText(Path.ChangeExtension(pdf, "txt")));
+        }
+
+        /// <summary>
+        /// Drives the wizard on an Xvfb display of its own through the summary of all resources
+        /// in HTML or PDF; returns the file it opens (an xdg-open of the test notes it).
+        /// </summary>
+        private string RunWizardToSummary(bool pdf)
+        {
             string bin = Path.Combine(data, "xdg"), opened = Path.Combine(data, "opened.txt");
             Directory.CreateDirectory(bin);
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
@@ -236,13 +260,21 @@ namespace ServerInspector.Tests
                         for (int i = 0; i < 60 && window == string.Empty; i++, Thread.Sleep(1000))
                             window = Xdo(display, "search --name \"Report Wizard\"").Split('\n')[0];
                         Thread.Sleep(4000);
-                        // Mono scales the form's width with its font; the buttons sit at the bottom.
+                        // Mono scales the form with its font; the buttons sit at the bottom.
                         string[] geometry = Xdo(display, "getwindowgeometry --shell " + window).Split('\n');
+                        int height = int.Parse(geometry[4].Substring(7));
                         double scale = int.Parse(geometry[3].Substring(6)) / 492.0;
-                        string next = "mousemove --window " + window + " " + (int)(365 * scale) + " " + (int.Parse(geometry[4].Substring(7)) - 24) + " click 1";
+                        string next = "mousemove --window " + window + " " + (int)(365 * scale) + " " + (height - 24) + " click 1";
                         Xdo(display, next);
                         Thread.Sleep(2000);
                         Xdo(display, "mousemove --window " + window + " " + (int)(100 * scale) + " 160 click 1");
+                        if (pdf)
+                        {
+                            // Period, all resources, then PDF on the output page.
+                            for (int i = 0; i < 3; i++, Thread.Sleep(3000))
+                                Xdo(display, next);
+                            Xdo(display, "mousemove --window " + window + " " + (int)(70 * scale) + " " + (int)(130 * height / 361.0) + " click 1");
+                        }
                         // Period (as the store holds it), all resources, HTML: Next until the report is opened.
                         for (int i = 0; i < 40 && !File.Exists(opened); i++)
                         {
@@ -258,9 +290,7 @@ namespace ServerInspector.Tests
                     }
                 }
             }
-            string summary = Path.Combine(data, "reports", "summary.html");
-            Assert.Equal(summary, File.ReadAllText(opened).Trim());
-            Assert.Contains("<h2>" + web + " (Web server)</h2>", File.ReadAllText(summary));
+            return File.ReadAllText(opened).Trim();
         }
 
         private static string Xdo(string display, string arguments)

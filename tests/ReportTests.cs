@@ -275,7 +275,7 @@ namespace ServerInspector.Tests
                                 Xdo(display, next);
                             Xdo(display, "mousemove --window " + window + " " + (int)(70 * scale) + " " + (int)(130 * height / 361.0) + " click 1");
                         }
-                        // Period (as the store holds it), all resources, HTML: Next until the report is opened.
+                        // Period (as the store holds it), all resources, the format: Next until the report is opened.
                         for (int i = 0; i < 40 && !File.Exists(opened); i++)
                         {
                             Xdo(display, next);

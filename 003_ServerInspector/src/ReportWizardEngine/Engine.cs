@@ -391,7 +391,7 @@ namespace ReportWizardEngine
                     myCommand.Parameters.AddWithValue("@ResourceID", ID ?? string.Empty);
                     myCommand.Connection = myConnection;
                     myConnection.Open();
-                    result = (string)myCommand.ExecuteScalar();
+                    result = Convert.ToString(myCommand.ExecuteScalar());
                     myConnection.Close();
                     break;
                 case 1:
@@ -409,7 +409,7 @@ namespace ReportWizardEngine
                     myMySqlCommand.Parameters.AddWithValue("@ResourceID", ID ?? string.Empty);
                     myMySqlCommand.Connection = myMySqlConnection;
                     myMySqlConnection.Open();
-                    result = (string)myMySqlCommand.ExecuteScalar();
+                    result = Convert.ToString(myMySqlCommand.ExecuteScalar());
                     myMySqlConnection.Close();
                     break;
                 case 2:
@@ -429,7 +429,7 @@ namespace ReportWizardEngine
                     myMsSqlCommand.Parameters.AddWithValue("@ResourceID", ID ?? string.Empty);
                     myMsSqlCommand.Connection = myMsSqlConnection;
                     myMsSqlConnection.Open();
-                    result = (string)myMsSqlCommand.ExecuteScalar();
+                    result = Convert.ToString(myMsSqlCommand.ExecuteScalar());
                     myMsSqlConnection.Close();
 
                     break;
@@ -610,27 +610,28 @@ namespace ReportWizardEngine
         }
 
         /// <summary>
-        /// Produces day/month/year text, so SQL Server must read it as day first.
+        /// Produces unseparated year-month-day text, which SQL Server reads the same under any
+        /// language setting.
         /// </summary>
         public static string FormatFromDateTimeMSSQL(string DateTimeValue)
         {
             string result = DateTimeValue;
             DateTime tmp = Convert.ToDateTime(result);
-            result = tmp.Day + "/" + tmp.Month
-                + "/" + tmp.Year + " 00:00:00";
+            result = tmp.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)
+                + " 00:00:00";
 
             return result;
         }
 
         /// <summary>
-        /// Day-first end bound at 23:59:59 of the to-day.
+        /// End bound at 23:59:59 of the to-day, in the same year-month-day form.
         /// </summary>
         public static string FormatToDateTimeMSSQL(string DateTimeValue)
         {
             string result = DateTimeValue;
             DateTime tmp = Convert.ToDateTime(result);
-            result = tmp.Day + "/" + tmp.Month
-                + "/" + tmp.Year + " 23:59:59";
+            result = tmp.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)
+                + " 23:59:59";
 
             return result;
         }
@@ -702,8 +703,7 @@ namespace ReportWizardEngine
                     break;
                 case 1://MySql
                     #region Building Check History and writing TempFile
-                    // Any failure here is caught and discarded. The check list then stays empty,
-                    // and an empty temp file is still written below.
+                    // Any failure here is passed on to the caller, and no temp file is written.
                     try
                     {
                         ServerInspector.Config My_Config = new ServerInspector.Config();
@@ -738,13 +738,13 @@ namespace ReportWizardEngine
                     {
                         string ErrorResult = string.Empty;
                         ErrorResult = MyException.Message.ToString();
+                        throw;
                     }
                     #endregion
                     break;
                 case 2:
                     #region Building Check History and writing TempFile
-                    // The same rule applies to SQL Server: errors leave the check list empty and
-                    // the report run continues.
+                    // The same rule applies to SQL Server: errors are passed on to the caller.
                     try
                     {
                         ServerInspector.Config My_Config = new ServerInspector.Config();
@@ -781,6 +781,7 @@ namespace ReportWizardEngine
                     {
                         string ErrorResult = string.Empty;
                         ErrorResult = MyException.Message.ToString();
+                        throw;
                     }
                     #endregion
                     break;

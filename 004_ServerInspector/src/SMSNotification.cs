@@ -420,7 +420,7 @@ namespace ServerInspector
 
         /// <summary>
         /// Sends a notification message to all recipients via GSM modem or clickatell,
-        /// depending on the configured SMS type. Always returns True.
+        /// depending on the configured SMS type. Returns false when a send fails.
         /// </summary>
         public bool Send(bool Recovery, bool UseFailoverServer)
         {
@@ -450,13 +450,11 @@ namespace ServerInspector
                     // Any SMSType other than exactly "GSM Modem" sends through Clickatell.
                     if (cfg.SMSType == "GSM Modem")
                     {
-                        // The per-recipient results are ignored, so Send returns true even if
-                        // every send fails.
-                        SendGSMModem(Recipient, Recovery, false);
+                        if (!SendGSMModem(Recipient, Recovery, false)) SendResult = false;
                     }
                     else // clickatell.com
                     {
-                        SendClickatell(Recipient,Recovery, false);
+                        if (!SendClickatell(Recipient,Recovery, false)) SendResult = false;
                     }
                 }
             }

@@ -231,7 +231,7 @@ namespace ServerInspector
         /// <returns>returns true if mail was send</returns>
         public bool SendGSMModem(string Recipient, bool Recovery, bool TestMessage)
         {
-            // Reports success unless an exception occurs; the caller in Send ignores the result.
+            // Reports success unless an exception occurs.
             bool MessageSend = true;
 
             Config cfg = new Config();
@@ -375,7 +375,7 @@ namespace ServerInspector
         /// <returns>returns true if message was sent</returns>
         public bool Send(bool Recovery, bool UseFailoverServer)
         {
-            // Never changed, so Send always returns true whatever the individual sends report.
+            // Cleared when any individual send reports a failure.
             bool EverythingOk = true;
             // The failover flag bypasses MaySend, so a failover run sends even when normal
             // notification rules would block it.
@@ -396,11 +396,11 @@ namespace ServerInspector
                     // falls through to Clickatell.
                     if (cfg.SMSType == "GSM Modem")
                     {
-                        this.SendGSMModem(s, Recovery, false);
+                        if (!this.SendGSMModem(s, Recovery, false)) EverythingOk = false;
                     }
                     else // clickatell
                     {
-                        this.SendClickatell(s, Recovery, false);
+                        if (!this.SendClickatell(s, Recovery, false)) EverythingOk = false;
                     }
                 }
             }

@@ -480,16 +480,15 @@ namespace ServerInspector
                     myCommand.Parameters["@Status"].Value = Status;
 
                     myCommand.Parameters.Add("@Description", SqlDbType.VarChar, 255);
-                    myCommand.Parameters["@Description"].Value = Description;
+                    myCommand.Parameters["@Description"].Value = Description ?? string.Empty;
 
                     // ErrorMessage and ServerDescription are Text parameters with no length limit.
-                    // Null arguments are not turned into DBNull here, and an insert that fails for
-                    // that reason is only logged.
+                    // Null arguments are stored as empty strings.
                     myCommand.Parameters.Add("@ErrorMessage", SqlDbType.Text);
-                    myCommand.Parameters["@ErrorMessage"].Value = ErrorMessage;
+                    myCommand.Parameters["@ErrorMessage"].Value = ErrorMessage ?? string.Empty;
 
                     myCommand.Parameters.Add("@ServerDescription", SqlDbType.Text);
-                    myCommand.Parameters["@ServerDescription"].Value = ServerDescription;
+                    myCommand.Parameters["@ServerDescription"].Value = ServerDescription ?? string.Empty;
 
                     myCommand.Connection = theConnection;
 

@@ -358,12 +358,15 @@ namespace ServerInspector {
                     // Finds the server object so its checks can be removed first. The checks are
                     // removed through Servers before the server itself, so none is left pointing
                     // at a removed server.
+                    bool found = false;
                     for (int i = 0; i < servers.ServerList.Count; i++) {
                         server = (Server)servers.ServerList[i];
-                        if (server.Id.ToString() == selectedServer)
+                        if (server.Id.ToString() == selectedServer) {
+                            found = true;
                             break;
+                        }
                     }
-                    for (int j = 0; j < server.Resources.Count; j++) {
+                    for (int j = 0; found && j < server.Resources.Count; j++) {
                         Resource r = new Resource();
                         r = (Resource)server.Resources[j];
                         servers.RemoveResource(r.Id.ToString());
@@ -513,13 +516,16 @@ namespace ServerInspector {
                 this.lvServerObjects.Items.Clear();
 
                 Server server = new Server();
+                bool found = false;
                 for (int i = 0; i < GServers.ServerList.Count; i++) {
                     server = (Server)GServers.ServerList[i];
-                    if (server.Id.ToString() == id)
+                    if (server.Id.ToString() == id) {
+                        found = true;
                         break;
+                    }
                 }
 
-                for (int j = 0; j < server.Resources.Count; j++) {
+                for (int j = 0; found && j < server.Resources.Count; j++) {
                     ListViewItem item = new ListViewItem();
                     Resource r = new Resource();
                     r = (Resource)server.Resources[j];

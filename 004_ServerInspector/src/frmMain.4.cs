@@ -88,7 +88,7 @@ namespace ServerInspector {
 		private void tsbEdit_Click(object sender, System.EventArgs e) {
 			// This branch uses the tree selection, and the next branch uses the server list. If
 			// both apply, the edit dialog opens twice.
-			if(tvMain.SelectedNode.Name.StartsWith("server_")) {
+			if(tvMain.SelectedNode != null && tvMain.SelectedNode.Name.StartsWith("server_")) {
                 frmServer editServer = new frmServer();
                 editServer.IsEdit = true;
                 editServer.ServerId = selectedServer;
@@ -495,12 +495,17 @@ namespace ServerInspector {
 			ArrayList	oOrderedArray	=	new ArrayList();
 			
 			oServers.Read();
+			bool		bFound			=	false;
 			// Server suchen
 			for (int x=0;x<oServers.ServerList.Count;x++) {
 				oServer	=	(Server) oServers.ServerList[x];
 				if (oServer.Id.ToString()	==	selectedServer) {
+					bFound	=	true;
 					break;
 				}
+			}
+			if (!bFound) {
+				return;
 			}
 			// The stored check order is rebuilt from the list view's sorted order, matched by the
 			// id kept in each item's Tag. Sorting therefore changes the saved order permanently.

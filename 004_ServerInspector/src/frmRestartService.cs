@@ -80,11 +80,11 @@ namespace ServerInspector
 				// If Stop throws, Start is skipped and the dialog just closes.
 				serviceController.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 1, 0));
 				serviceController.Start();
-				base.Close();
+				this.Invoke(new MethodInvoker(this.Close));
 			}
 			catch (Exception)
 			{
-				base.Close();
+				this.Invoke(new MethodInvoker(this.Close));
 			}
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using MySql.Data.MySqlClient;
 using SIMonitor;
@@ -176,6 +177,10 @@ namespace ServerInspector.Tests
             Assert.Equal("OK", status(d => d.EventSourceIgnore = "si-backup"));
             Assert.Equal("OK", status(d => d.EventCategoryIgnore = "(3)"));
             Assert.Equal("OK", status(d => { d.EventContainsStringIgnore = true; d.EventStringIgnore = "full"; }));
+            // An entry written half an hour ago lies inside a time span of one hour.
+            string entry = Directory.GetFiles(data + "eventlog/Application", "*.log").Single();
+            File.WriteAllText(entry, Regex.Replace(File.ReadAllText(entry), @"TimeGenerated: \d+", "TimeGenerated: " + DateTime.Now.AddMinutes(-30).ToString("yyyyMMddHHmmssfff")));
+            Assert.Equal("Error", status(d => { d.UseTimeSpan = true; d.TimeSpan = "1"; }));
         }
 
         [Fact]

@@ -72,9 +72,9 @@ namespace SIMonitor
                         hours = 9999999;
                     }
 
-                    // The count is passed as minutes (second argument of TimeSpan), so a TimeSpan
-                    // of 2 accepts entries newer than two minutes ago, despite the variable name.
-                    if (evtItem.LogTime.CompareTo(DateTime.Now.Subtract(new TimeSpan(0, hours, 0))) > 0)
+                    // The count is passed as hours (first argument of TimeSpan), so a TimeSpan
+                    // of 2 accepts entries newer than two hours ago.
+                    if (evtItem.LogTime.CompareTo(DateTime.Now.Subtract(new TimeSpan(hours, 0, 0))) > 0)
                     {
                         // Type "0" is treated as Information, so such entries follow the
                         // Information filter setting.

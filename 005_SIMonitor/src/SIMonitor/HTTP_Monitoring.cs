@@ -69,77 +69,78 @@ namespace SIMonitor
 
                     if(HTTP.UseAuthentication)
                         request.Credentials = new System.Net.NetworkCredential(HTTP.HttpUsername, HTTP.HttpPassword);
-                    System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-                    System.IO.Stream stream = response.GetResponseStream();
-
-                    string strResponse = string.Empty;
-                    int count = 0;
-                    // The body is read in 8192-byte chunks until Read returns 0. Decoding each
-                    // chunk as ASCII turns non-ASCII bytes into '?'.
-                    do
+                    using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+                    using (System.IO.Stream stream = response.GetResponseStream())
                     {
-                        count = stream.Read(buf, 0, buf.Length);
-                        if (count != 0)
-                        {
-                            strResponse += System.Text.Encoding.ASCII.GetString(buf, 0, count);
-                        }
-                    }
-                    while (count > 0); // any more data to read?
-                    response.Close();
 
-                    // These checks are not exclusive. Any enabled check that passes sets RetValue
-                    // to true, and none sets it back to false.
-                    if (this.HTTP.CheckAvailability)
-                    {
-                        // The body must be longer than one character and the status must be 200
-                        // OK. Other status codes usually throw from GetResponse and end up in the
-                        // catch.
-                        if (strResponse.Length > 1 &&
-                            response.StatusCode == System.Net.HttpStatusCode.OK)
-                            RetValue = true;
-                    }
-
-                    if (this.HTTP.CheckContainsString)
-                    {
-                        // StringContains picks between "must contain" and "must not contain". Both
-                        // comparisons ignore case through ToLower.
-                        if (this.HTTP.StringContains)
+                        string strResponse = string.Empty;
+                        int count = 0;
+                        // The body is read in 8192-byte chunks until Read returns 0. Decoding each
+                        // chunk as ASCII turns non-ASCII bytes into '?'.
+                        do
                         {
-                            if (strResponse.Length > 1 && strResponse.ToLower().IndexOf(this.HTTP.CheckString.ToLower()) != -1)
-                                RetValue = true;
-                        }
-                        else
-                        {
-                            if (strResponse.Length > 1 && strResponse.ToLower().IndexOf(this.HTTP.CheckString.ToLower()) == -1)
-                                RetValue = true;
-                        }
-                    }
-
-                    if (this.HTTP.CheckContentChanges)
-                    {
-                        // The body is written to temp\<Id>.txt under the base path, so each
-                        // resource's file is overwritten on every check.
-                        string file = SICore.getBasePath() + "temp\\" + this.MainObject.Id + ".txt";
-                        SICore.WriteStringToFile(strResponse, file);
-                        // The first check with no stored hash records a baseline and passes.
-                        if (HTTP.FileHash == string.Empty)
-                        {
-                            HTTP.FileHash = SICore.GetFileHash(file);
-                            RetValue = true;
-                        }
-                        else
-                        {
-                            string curHash = string.Empty;
-                            curHash = SICore.GetFileHash(file);
-                            // A changed hash counts as a failure and becomes the new baseline, so
-                            // the next unchanged check passes again.
-                            if ( curHash != HTTP.FileHash)
+                            count = stream.Read(buf, 0, buf.Length);
+                            if (count != 0)
                             {
-                                HTTP.FileHash = SICore.GetFileHash(file);
+                                strResponse += System.Text.Encoding.ASCII.GetString(buf, 0, count);
+                            }
+                        }
+                        while (count > 0); // any more data to read?
+
+                        // These checks are not exclusive. Any enabled check that passes sets RetValue
+                        // to true, and none sets it back to false.
+                        if (this.HTTP.CheckAvailability)
+                        {
+                            // The body must be longer than one character and the status must be 200
+                            // OK. Other status codes usually throw from GetResponse and end up in the
+                            // catch.
+                            if (strResponse.Length > 1 &&
+                                response.StatusCode == System.Net.HttpStatusCode.OK)
+                                RetValue = true;
+                        }
+
+                        if (this.HTTP.CheckContainsString)
+                        {
+                            // StringContains picks between "must contain" and "must not contain". Both
+                            // comparisons ignore case through ToLower.
+                            if (this.HTTP.StringContains)
+                            {
+                                if (strResponse.Length > 1 && strResponse.ToLower().IndexOf(this.HTTP.CheckString.ToLower()) != -1)
+                                    RetValue = true;
                             }
                             else
                             {
+                                if (strResponse.Length > 1 && strResponse.ToLower().IndexOf(this.HTTP.CheckString.ToLower()) == -1)
+                                    RetValue = true;
+                            }
+                        }
+
+                        if (this.HTTP.CheckContentChanges)
+                        {
+                            // The body is written to temp\<Id>.txt under the base path, so each
+                            // resource's file is overwritten on every check.
+                            string file = SICore.getBasePath() + "temp\\" + this.MainObject.Id + ".txt";
+                            SICore.WriteStringToFile(strResponse, file);
+                            // The first check with no stored hash records a baseline and passes.
+                            if (HTTP.FileHash == string.Empty)
+                            {
+                                HTTP.FileHash = SICore.GetFileHash(file);
                                 RetValue = true;
+                            }
+                            else
+                            {
+                                string curHash = string.Empty;
+                                curHash = SICore.GetFileHash(file);
+                                // A changed hash counts as a failure and becomes the new baseline, so
+                                // the next unchanged check passes again.
+                                if ( curHash != HTTP.FileHash)
+                                {
+                                    HTTP.FileHash = SICore.GetFileHash(file);
+                                }
+                                else
+                                {
+                                    RetValue = true;
+                                }
                             }
                         }
                     }

@@ -83,6 +83,7 @@ namespace SIMonitor
             catch (Exception ex)
             {
                 ServerInspector.SICore.WriteDebugLog("IsProcessOK - ", ex);
+                Result = false;
 
             }
             

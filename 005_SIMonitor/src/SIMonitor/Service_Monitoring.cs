@@ -107,17 +107,20 @@ namespace SIMonitor
                         MainObject.Alerts += 1;
                         MainObject.TotalAlerts += 1;
 
-                        // Execute Resource-related action
-                        ServerInspector.Actions objActions = new ServerInspector.Actions();
-                        System.Collections.ArrayList Messages = new System.Collections.ArrayList();
-                        objActions.ExecuteActions(ref MainObject, ref Messages);
+                        if (blnLog)
+                        {
+                            // Execute Resource-related action
+                            ServerInspector.Actions objActions = new ServerInspector.Actions();
+                            System.Collections.ArrayList Messages = new System.Collections.ArrayList();
+                            objActions.ExecuteActions(ref MainObject, ref Messages);
 
-                        ServerInspector.Notifications objNot2 = new ServerInspector.Notifications(Server, "Windows Service", ref MainObject, Service, "Stopped", Messages, false, false);
-                        objNot2.SendNotifications();
+                            ServerInspector.Notifications objNot2 = new ServerInspector.Notifications(Server, "Windows Service", ref MainObject, Service, "Stopped", Messages, false, false);
+                            objNot2.SendNotifications();
 
-                        ServerInspector.Log objLog = new ServerInspector.Log();
-                        objLog.WriteLogEntryService(MainObject.Name, Server.Host);
-                        objLog.Insert("SERVICE", MainObject.Name, MainObject.Id.ToString(), Server.Host, "Stopped", MainObject.Description, objNot2.GetExplanation(MainObject), Server.Description);
+                            ServerInspector.Log objLog = new ServerInspector.Log();
+                            objLog.WriteLogEntryService(MainObject.Name, Server.Host);
+                            objLog.Insert("SERVICE", MainObject.Name, MainObject.Id.ToString(), Server.Host, "Stopped", MainObject.Description, objNot2.GetExplanation(MainObject), Server.Description);
+                        }
                     }
                 }
                 else

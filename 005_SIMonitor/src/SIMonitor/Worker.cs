@@ -91,11 +91,12 @@ namespace SIMonitor
                     // Impersonation needs both a username and a password. If either is empty, the
                     // checks run under the thread's current identity. If Impersonate throws, the
                     // failure is only logged and the checks still run.
+                    WindowsImpersonationContext impersonation = null;
                     if (server.Username != string.Empty && server.Password != string.Empty)
                     {
                         try
                         {
-                            SICore.ImpersonationUtil.Impersonate(server.Username, server.Password, server.Domain);
+                            impersonation = SICore.ImpersonationUtil.Impersonate(server.Username, server.Password, server.Domain);
                         }
                         catch (Exception ex)
                         {
@@ -339,6 +340,9 @@ namespace SIMonitor
                                 Thread.Sleep(600);
                             }
                     }
+                    // Return to the process identity so the next server does not inherit this one.
+                    if (impersonation != null)
+                        impersonation.Undo();
                     Console.WriteLine("");
                 }
                 

@@ -31,14 +31,15 @@ namespace ServerInspector
 
             /// <summary>
             /// Logs the account on (new credentials for the network, as a remote check needs) and
-            /// impersonates it on the calling thread; throws when the logon fails.
+            /// impersonates it on the calling thread until the returned context is undone; throws
+            /// when the logon fails.
             /// </summary>
-            public static void Impersonate(string username, string password, string domain)
+            public static WindowsImpersonationContext Impersonate(string username, string password, string domain)
             {
                 IntPtr token;
                 if (!LogonUser(username, domain, password, 9, 3, out token))
                     throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
-                new WindowsIdentity(token).Impersonate();
+                return new WindowsIdentity(token).Impersonate();
             }
         }
 

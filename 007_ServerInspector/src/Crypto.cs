@@ -43,7 +43,7 @@ public class Crypto
     public static void Encrypt(string fileIn, string fileOut, string Password)
     {
         FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-        FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+        FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
         PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] { 0x53, 0x41, 0x4c, 0x54, 0x50, 0x4c, 0x41, 0x43, 0x45, 0x48, 0x4f, 0x4c, 0x44 });
         Rijndael alg = Rijndael.Create();
         alg.Key = pdb.GetBytes(32);

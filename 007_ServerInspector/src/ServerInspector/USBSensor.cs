@@ -43,12 +43,12 @@ namespace ServerInspector {
             Humidity=-100;
             string nDecimalSeparator=System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
             try {
-                // The 500 ms wait only happens once a line has arrived, giving up to 20 × 500 ms =
-                // 10 s; with no line yet the loop ends at once.
-                for (int i = 0; i < 20; i++) {
+                // The 500 ms wait happens on each pass while the port is open, giving up to
+                // 20 × 500 ms = 10 s for a line to arrive.
+                for (int i = 0; i < 20 && port.IsOpen; i++) {
+                    //need to wait, because sometimes the first value is not right
+                    System.Threading.Thread.Sleep(500);
                     if (port.IsOpen && RxString != null) {
-                        //need to wait, because sometimes the first value is not right
-                        System.Threading.Thread.Sleep(500);
 						
 							
 							if( RxString.ToLower().Contains("temperature") && RxString.ToLower().Contains("humidity")){

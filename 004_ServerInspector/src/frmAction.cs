@@ -9,7 +9,7 @@ namespace ServerInspector
 
     /// <summary>
     /// Lets the user pick one of six reaction types and then opens the matching editor dialog. The
-    /// action object that dialog produces is left in zzz for the caller to read.
+    /// action object that dialog produces is left in ActionObj for the caller to read.
     /// </summary>
     public class frmAction : Form
     {
@@ -18,7 +18,7 @@ namespace ServerInspector
         /// showing no text.
         /// </summary>
         private System.Resources.ResourceManager m_ResourceManager = new System.Resources.ResourceManager("ServerInspector.ServerInspector", System.Reflection.Assembly.GetExecutingAssembly());
-        public object zzz;
+        public object ActionObj;
 
         private System.ComponentModel.IContainer components;
         private Button btnOK;
@@ -90,7 +90,7 @@ namespace ServerInspector
                 // Hiding the form and pumping messages first makes it disappear from the screen
                 // before the modal editor opens. It is closed once the editor is done (a modal form
                 // ended by hiding leaves the other windows disabled under Mono); the caller reads
-                // zzz afterwards.
+                // ActionObj afterwards.
                 base.Hide();
                 Application.DoEvents();
                 // The editor is chosen by the item's position, not by its Tag. Reordering the
@@ -100,42 +100,42 @@ namespace ServerInspector
                     frmActionService service = new frmActionService();
                     service.isEdit = this.IsEdit;
                     service.ShowDialog();
-                    this.zzz = service.ActionObj;
+                    this.ActionObj = service.ActionObj;
                 }
                 else if (this.lvActions.SelectedItems[0].Index == 1)
                 {
                     frmActionProcess process = new frmActionProcess();
                     process.isEdit = this.IsEdit;
                     process.ShowDialog();
-                    this.zzz = process.ActionObj;
+                    this.ActionObj = process.ActionObj;
                 }
                 else if (this.lvActions.SelectedItems[0].Index == 2)
                 {
                     frmActionScript script = new frmActionScript();
                     script.isEdit = this.IsEdit;
                     script.ShowDialog();
-                    this.zzz = script.ActionObj;
+                    this.ActionObj = script.ActionObj;
                 }
                 else if (this.lvActions.SelectedItems[0].Index == 3)
                 {
                     frmActionRestartComputer computer = new frmActionRestartComputer();
                     computer.isEdit = this.IsEdit;
                     computer.ShowDialog();
-                    this.zzz = computer.ActionObj;
+                    this.ActionObj = computer.ActionObj;
                 }
                 else if (this.lvActions.SelectedItems[0].Index == 4)
                 {
                     frmActionEventLog log = new frmActionEventLog();
                     log.isEdit = this.IsEdit;
                     log.ShowDialog();
-                    this.zzz = log.ActionObj;
+                    this.ActionObj = log.ActionObj;
                 }
                 else if (this.lvActions.SelectedItems[0].Index == 5)
                 {
                     frmActionUrl url = new frmActionUrl();
                     url.isEdit = this.IsEdit;
                     url.ShowDialog();
-                    this.zzz = url.ActionObj;
+                    this.ActionObj = url.ActionObj;
                 }
                 base.Close();
             }

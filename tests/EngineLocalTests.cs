@@ -208,6 +208,8 @@ namespace ServerInspector.Tests
             Assert.Equal("Error", pass(folder, new ResourceDirectory { AlertIfSizeAboveX = true, AlertSizeAboveValue = 2, AlertSizeAboveUnit = "KB" }).Status);
             Assert.Equal("Error", pass(folder, new ResourceDirectory { AlertIfContainsXString = true, FileExtensionFilter = "*.log", AlertString = "fatal" }).Status);
             Assert.Equal("OK", pass(folder, new ResourceDirectory { AlertIfContainsXString = true, FileExtensionFilter = "*.txt", AlertString = "fatal" }).Status);
+            // A path the check cannot read fails it.
+            Assert.Equal("Error", Status(Resource.ResourceType.rtDirectory, new ResourceDirectory { DirectoryPath = "D", AlertIfExists = true }, monitor));
             // One flag per rule, whatever number of files the string rule reads.
             foreach (string filter in new[] { "*.log", "*.none" })
             {

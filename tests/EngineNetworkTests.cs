@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using SIMonitor;
 using Xunit;
 
@@ -204,7 +205,7 @@ namespace ServerInspector.Tests
             Assert.Equal(2, EngineRun.Pass(check, monitor).Alerts);
         }
 
-        /// <summary>Needs Debian's snmpd on 127.0.0.1:161 with the community public (.ci/run).</summary>
+        /// <summary>Needs Debian's snmpd on 127.0.0.1:161 and [::1]:161 with the community public (.ci/run).</summary>
         [Fact]
         public void SnmpCheckComparesTheValueByEachOperator()
         {
@@ -221,6 +222,12 @@ namespace ServerInspector.Tests
                     Assert.Equal(c == 0 ? "OK" : "Error", EngineRun.Pass(check, monitor).Status);
                 }
             }
+            // A server given by its host name.
+            Resource named = EngineRun.Check(Resource.ResourceType.rtSNMP, new ResourceSNMP { OID = "1.3.6.1.2.1.1.7.0", CommunityString = "public", OIDOperator = 0, OIDReferenceValue = "72" });
+            Servers servers = EngineRun.Configure(named);
+            ((Server)servers.ServerList[0]).Host = "localhost";
+            servers.WriteFile(true, "");
+            Assert.Equal("OK", EngineRun.Pass(named, monitor).Status);
         }
 
         [Fact]
@@ -243,6 +250,16 @@ namespace ServerInspector.Tests
         public void CheckRunsOnceEveryIntervalAndNotInMaintenanceHours()
         {
             TestEnvironment.NewDataFolder();
+            // A port whose server waits for the client to speak first is open.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            Resource quiet = EngineRun.Check(Resource.ResourceType.rtTCP, new ResourceTCP { Host = "", Port = ((IPEndPoint)silent.LocalEndpoint).Port, Timeout = 1 });
+            EngineRun.Configure(quiet);
+            Task<string> quietPass = Task.Run(() => EngineRun.Pass(quiet, Tcp).Status);
+            Assert.True(quietPass.Wait(30000));
+            Assert.Equal("OK", quietPass.Result);
+            silent.Stop();
+
             string greeting = "+OK ready";
             Resource check = EngineRun.Check(Resource.ResourceType.rtTCP, new ResourceTCP { Host = "", Port = EngineRun.Greeter(() => greeting), Timeout = 5 });
             check.Interval = 3;

@@ -49,9 +49,9 @@ namespace SIMonitor
                 {
                     Stream s = client.GetStream();
                     byte[] dataRecieved = new byte[1000];
-                    // Reads at most 1000 bytes of the greeting. A server that stays silent blocks
-                    // this Read, since no ReceiveTimeout is set.
-                    int recv = s.Read(dataRecieved, 0, 1000);
+                    // Reads at most 1000 bytes of the greeting. A server that sends nothing within
+                    // the timeout gives no greeting, and the open port is enough, as on port 389.
+                    int recv = client.Client.Poll(TCP.Timeout * 1000000, SelectMode.SelectRead) ? s.Read(dataRecieved, 0, 1000) : 0;
                     string info = string.Empty;
                     for (int i = 0; i < recv; i++)
                     {
@@ -224,10 +224,11 @@ namespace SIMonitor
                 int timeout = 5000;//5 sec by default
 
                 IPAddress ipadress;
-                // The return value is ignored. A host name that is not an IP literal leaves
-                // ipadress null, the endpoint constructor then throws, and the catch reports a
-                // failure.
-                IPAddress.TryParse(Hostname, out ipadress);
+                // A host name that is not an IP literal is resolved to its first address.
+                if (!IPAddress.TryParse(Hostname, out ipadress))
+                {
+                    ipadress = Dns.GetHostAddresses(Hostname)[0];
+                }
                 List<Variable> vList = new List<Variable>();
                 Variable v = new Variable(new ObjectIdentifier(SNMP.OID));
                 vList.Add(v);
@@ -862,8 +863,8 @@ namespace SIMonitor
             catch (Exception ex)
             {
                 SICore.WriteDebugLog("IsDirectoryOK - ", ex);
-                // Unlike the TCP, SNMP and RAM checks, an exception here is treated as OK.
-                Result = true;
+                // As in the TCP, SNMP and RAM checks, an exception here fails the check.
+                Result = false;
             }
             return Result;
         }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
 using Xunit;
 
 namespace ServerInspector.Tests
@@ -30,7 +31,7 @@ namespace ServerInspector.Tests
             config.HTMLHeaderFile = Path.Combine(data, "header.html");
             config.HTMLFooterFile = Path.Combine(data, "footer.html");
             config.HTMLFieldsToInclude = "Name,Status";
-            config.XMLFieldsToInclude = "Alerts";
+            config.XMLFieldsToInclude = "Alerts,Description";
             config.HTMLCopyFileTo = config.XMLCopyFileTo = config.MobileCopyFileTo = true;
             config.HTMLCopyFileDestination = html;
             config.XMLCopyFileDestination = xml;
@@ -45,6 +46,7 @@ namespace ServerInspector.Tests
             Resource up = EngineRun.Check(Resource.ResourceType.rtTCP, new ResourceTCP { Host = "", Port = EngineRun.Greeter("+OK"), Timeout = 5 });
             Resource down = EngineRun.Check(Resource.ResourceType.rtTCP, new ResourceTCP { Host = "", Port = EngineRun.Greeter("-ERR"), Timeout = 5 });
             up.Name = "up";
+            up.Description = "disk & memory";
             down.Name = "down";
             Server server = (Server)EngineRun.Configure(up, down).ServerList[0];
 
@@ -74,6 +76,7 @@ namespace ServerInspector.Tests
                 Assert.Contains("<HOST>127.0.0.1</HOST>", status);
                 Assert.Contains("<ALERTS>1</ALERTS>", status);
                 Assert.DoesNotContain("<NAME>", status);
+                Assert.Contains(XDocument.Parse(status).Descendants("DESCRIPTION"), d => d.Value == "disk & memory");
 
                 foreach (string file in pages)
                     Assert.True(File.Exists(Path.Combine(mobile, file)), file);

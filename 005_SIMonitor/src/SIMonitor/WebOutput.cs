@@ -4,6 +4,7 @@ using System.Data.OleDb;
 using System.IO;
 using System.Reflection;
 using System.Resources;
+using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using ServerInspector;
@@ -712,8 +713,8 @@ namespace SIMonitor
                         if (!server.Deactivated)
                         {
                             Data = Data + "\t<SERVER>" + System.Environment.NewLine;
-                            Data = Data + "\t\t<HOST>" + server.Host + "</HOST>" + System.Environment.NewLine;
-                            Data = Data + "\t\t<DESCRIPTION>" + server.Description + "</DESCRIPTION>" + System.Environment.NewLine;
+                            Data = Data + "\t\t<HOST>" + SecurityElement.Escape(server.Host) + "</HOST>" + System.Environment.NewLine;
+                            Data = Data + "\t\t<DESCRIPTION>" + SecurityElement.Escape(server.Description) + "</DESCRIPTION>" + System.Environment.NewLine;
                             Data = Data + "" + System.Environment.NewLine;
 
                             Data = Data + "\t\t<RESOURCES>" + System.Environment.NewLine;
@@ -735,13 +736,13 @@ namespace SIMonitor
                                     // Name
                                     if (cfg.XMLFieldsToInclude.Contains("Name"))
                                     {
-                                        Data = Data + "\t\t\t  <NAME>" + resource.Name + "</NAME>" + System.Environment.NewLine;
+                                        Data = Data + "\t\t\t  <NAME>" + SecurityElement.Escape(resource.Name) + "</NAME>" + System.Environment.NewLine;
                                     }
 
                                     // Description
                                     if (cfg.XMLFieldsToInclude.Contains("Description"))
                                     {
-                                        Data = Data + "\t\t\t  <DESCRIPTION>" + resource.Description + "</DESCRIPTION>" + System.Environment.NewLine;
+                                        Data = Data + "\t\t\t  <DESCRIPTION>" + SecurityElement.Escape(resource.Description) + "</DESCRIPTION>" + System.Environment.NewLine;
                                     }
 
                                     // Interval
@@ -762,7 +763,7 @@ namespace SIMonitor
                                         // The raw status text is written here. Unlike the HTML
                                         // page, it is not mapped to OK, Maintenance or Error, so
                                         // localized text can appear.
-                                        Data = Data + "\t\t\t  <STATUS>" + resource.Status + "</STATUS>" + System.Environment.NewLine;
+                                        Data = Data + "\t\t\t  <STATUS>" + SecurityElement.Escape(resource.Status) + "</STATUS>" + System.Environment.NewLine;
                                     }
 
                                     Data = Data + "\t\t\t</" + resource.ObjectType.ToString().Replace("rt", "").ToUpper() + ">" + System.Environment.NewLine;

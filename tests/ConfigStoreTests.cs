@@ -84,7 +84,7 @@ namespace ServerInspector.Tests
             CfgGroup ops = new CfgGroup { Id = Guid.NewGuid(), Name = "Ops" };
             ops.UsersFortThisGroup.Add(ann.Id.ToString());
             CfgGroups groups = new CfgGroups();
-            groups.GroupList.Add(ops);
+            groups.Add(ops);
             groups.Write();
 
             CfgUsersGroups usersRead = new CfgUsersGroups();

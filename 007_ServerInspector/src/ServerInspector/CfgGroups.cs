@@ -89,8 +89,8 @@ namespace ServerInspector {
         }
 
         // add an entry to the group list
-        public void Add(CfgUser user) {
-            GroupList.Add(user);
+        public void Add(CfgGroup group) {
+            GroupList.Add(group);
         }
 
         // delete an existing group
